@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class with no members or behaviour.
+/// </summary>
+public class EnumTypes {}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Receives the point where the mouse event happened.
+/// </summary>
+public delegate void MouseEvent(UnityEngine.Vector3 point);

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Each click steps an integer setting through 0 to CountOfValues - 1, then refreshes the view and
+/// weather parameters.
+/// </summary>
+[RequireComponent(typeof(GUIMouseBehavor))]
+public class OnParametrChange : MonoBehaviour
+{
+	public IntValue val;
+	public int CountOfValues;
+	private GUIMouseBehavor mouse;
+	
+	void Start()
+	{
+		mouse = (GUIMouseBehavor)GetComponent(typeof(GUIMouseBehavor));
+		mouse.clickEvent = new System.Threading.ThreadStart( Click );
+	}
+	
+	private void Click()
+	{
+		int tmp = SettingsMng.instance().getInt(val);
+		tmp++;
+		// A stored value at or above the count, and any value at the top, wraps to 0.
+		if(tmp >= CountOfValues)
+		{
+			tmp = 0;
+		}
+		SettingsMng.instance().setInt(val,tmp);
+		MainThreadWorker.UpdateView();
+		WeatherMng.SetupParams();
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Rotater : MonoBehaviour
+{
+	public Transform _transform;
+    
+    public Vector3 _rotationVector = new Vector3(0, 0, 0);
+    Quaternion _startVector;
+
+    /// <summary>
+    /// Restores the starting rotation, so rotation resumes from it after the object is enabled
+    /// again.
+    /// </summary>
+    void OnDisable()
+    {
+        _transform.localRotation = _startVector; 
+    }
+    
+    void Start()
+    {
+        _startVector = _transform.localRotation;
+    }
+    
+    void Update()
+    {
+        _transform.Rotate(_rotationVector * Time.deltaTime);
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SelectDayTime_Button : MonoBehaviour
+{
+    public Image WeatherImage;
+    public Text TemperatureText;
+    public Button Button;
+    public MovingImage_Image SelectDayTime_Image;
+	
+    public WeatherCard WeatherCard;
+
+    public void Awake()
+    {
+        WeatherImage.sprite = MonoSingleton<WeatherIconManager>.Instance.GetEmptyIcon();
+        TemperatureText.text = string.Empty;
+    }
+
+    /// <summary>
+    /// Store the card first, because both setters read the WeatherCard field rather than a
+    /// parameter.
+    /// </summary>
+    public void UpdateButton(WeatherCard weatherCard)
+    {
+        this.WeatherCard = weatherCard;
+        SetTemperatureForecastText();
+        SetWeatherImage();
+    }
+
+    public void SetWeatherImage()
+    {
+        WeatherImage.sprite = MonoSingleton<WeatherIconManager>.Instance.GetWeatherDayTimeIcon(WeatherCard);
+    }
+
+    /// <summary>
+    /// Zero and negative values get no sign. For example, 5 shows as "+5°", 0 as "0°" and -3 as
+    /// "-3°".
+    /// </summary>
+    public void SetTemperatureForecastText() 
+    {
+        // This throws when the card is null, even though the icon lookup tolerates a null card.
+        var temp = WeatherCard.Temperature;
+        var sign = temp > 0 ? "+" : string.Empty;
+        TemperatureText.text = string.Format("{0}{1}°",sign, temp);
+    }
+  
+
+    public void OnPressButton()
+    {
+        MonoSingleton<WeatherManager>.Instance.SetCurrentWeatherCard(WeatherCard);
+        MonoSingleton<GlobalEventSystem>.Instance.OnUpdateWeatherCard_Call();
+    }
+
+    /// <summary>
+    /// This only changes visuals. WeatherCard is left as it is, so a later press still selects it.
+    /// </summary>
+    public void LockButton()
+    {
+        WeatherImage.sprite = MonoSingleton<WeatherIconManager>.Instance.GetKeyIcon();
+        TemperatureText.text= MonoSingleton<LocalizationWeather>.Instance.GetTextByString("NA");
+    }
+
+}

@@ -1,0 +1,60 @@
+public enum StrMenu : int
+{
+	/// <summary>
+	/// Menu string ids count up from NONE = 0; insert new ones only at the end.
+	/// </summary>
+	NONE,
+	settings,
+	search,
+	view,
+	send,
+	feedback,
+	quit,
+	background,
+	panorama_0,
+	panorama_1,
+	panorama_2,
+	panorama_3,
+	panorama_4,
+	color,
+	color_black,
+	color_red,
+	color_violet,
+	color_blue,
+	fps,
+	on,
+	off,
+	update,
+	min,
+	hour,
+	/// <summary>
+	/// The update period entries stay adjacent, ordered by hours and followed by manual.
+	/// </summary>
+	upd1,
+	upd3,
+	upd6,
+	upd12,
+	upd24,
+	updManual,
+	time,
+	time_12,
+	time_24,
+	tempUnit,
+	C,
+	F,
+	speed_unit,
+	kmh,
+	ms,
+	mph,
+	fpsec,
+	pressure_unit,
+	psi,
+	atm,
+	mm_hg,
+	h_pa,
+	add_city_1,
+	add_city_2,
+	notification,
+}
+
+;

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UserLayout : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

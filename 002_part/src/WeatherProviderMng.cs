@@ -1,0 +1,75 @@
+using System;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// Only one load runs at a time. Starting a new one aborts the worker that is still running.
+/// </summary>
+public static class WeatherProviderMng {
+
+	private static IWeatherProvider _prv = new OpenProvider();
+
+	public static void LoadCityList(String cityName, OnListLoaded loadEvent){
+		
+		// The arguments go into static fields before the thread starts. The worker reads them from
+		// there.
+		_cityName = cityName;
+		_loadEvent = loadEvent;
+		if(_th != null){
+			StopLoad();
+		}
+		_th = new Thread (LoadCityList);
+		_th.IsBackground = true;
+		_th.Start ();
+	}
+	
+	private static string _cityName;
+	private static OnListLoaded _loadEvent;
+	
+	private static void LoadCityList() {
+		_prv = new OpenProvider();
+		_prv.LoadCityList(_cityName, _loadEvent);
+		// Clears the handle so the next request does not try to abort a thread that has finished.
+		_th = null;
+	}
+	
+	private static Thread _th;
+	
+	private static CityInfo _info;
+	private static OnWeatherLoaded _loadEvent2;
+	
+	public static void LoadWeatherData(CityInfo info, OnWeatherLoaded loadEvent){
+		
+		_info = info;
+		_loadEvent2 = loadEvent;
+		if(_th != null){
+			StopLoad();
+		}
+		
+		_th = new Thread (LoadWeatherData);
+		
+		_th.IsBackground = true;
+		_th.Start ();
+	}
+	
+	private static void LoadWeatherData() {
+		_prv = new OpenProvider();
+		_prv.LoadWeatherData(_info, _loadEvent2);
+		_th = null;
+	}
+	
+	public static void StopLoad(){
+		if (_prv != null) {
+			_prv.StopLoad ();
+		}
+		_prv = null;
+		if (_th != null) {			
+			try{
+				// Errors from Abort are swallowed so that starting a new request is never blocked.
+				_th.Abort ();
+			}catch{
+			}
+		}
+		_th = null;
+	}
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.IO;
+using System.Net;
+using System.Net.Cache;
+using System.IO.Compression;
+
+/// <summary>
+/// Fetches forecast text over HTTP; responses flagged as gzip are unpacked, others are read as
+/// plain text.
+/// </summary>
+public class WebMng
+{
+    public WebMng()
+    {
+    }
+
+    /// <summary>
+    /// Makes up to 5 attempts; any exception, including the incomplete-text check, triggers a
+    /// retry, and null is returned after the fifth failure.
+    /// </summary>
+    public static String GetData(String link, int timeout)
+    {
+        bool repeate = true;
+        int counter = 0;
+        while (repeate)
+        {
+            try
+            {
+                counter++;
+                // Cleared before the request so only the catch block can ask for another attempt.
+                repeate = false;
+                System.Net.WebRequest request =WebRequest.Create(link);
+                request.Headers.Set(HttpRequestHeader.AcceptEncoding, "gzip");
+                // Sends an empty form-encoded POST body, so ContentLength is 0.
+                request.Method = "POST";
+                request.Timeout = timeout;
+
+                string postData =  string.Empty;
+                byte[] byteArray = Encoding.UTF8.GetBytes(postData);
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = byteArray.Length;
+                Stream dataStream = request.GetRequestStream();
+                dataStream.Write(byteArray, 0, byteArray.Length);
+                dataStream.Close();
+
+                WebResponse response = request.GetResponse();
+                dataStream = response.GetResponseStream();
+                int bufferSize = 1024;
+                byte[] buffer = new byte[bufferSize];
+                List<byte> buffer1 = new List<byte>();
+                int l = -1;
+                int total = 0;
+                while ((l = dataStream.Read(buffer, 0, bufferSize)) > 0)
+                {
+                    total += l;
+                    buffer1.AddRange(buffer.Take(l));
+                }
+
+                dataStream.Close();
+
+                // Buffer1 only ever receives the bytes actually read, so total equals its count
+                // and this trim does not fire.
+                if (total < buffer1.Count)
+                    buffer1.RemoveRange(total, buffer1.Count - total);
+                UnityEngine.Debug.Log("Total byte:" + total);
+                // Проверим заголовок ответа, можно ли его попробовать распаковать?
+                string[] contentencodings = response.Headers.GetValues("Content-encoding");
+                // Returns the unpacked text straight away; that path skips the trailing-newline
+                // check below.
+                if (contentencodings != null)
+                    foreach (string contentencoding in contentencodings)
+                        if (contentencoding.Contains("gzip"))
+                            // Сжатый ответ, его нужно распаковать
+                            return WebMng.Decompress(buffer1.ToArray());
+
+                response.Close();
+
+                // Несжатый ответ, его можно просто прочитать
+                StreamReader sr = new StreamReader(new MemoryStream(buffer1.ToArray()));
+                String texst=sr.ReadToEnd();
+                sr.Close();
+                UnityEngine.Debug.Log("Line lenght:"+texst.Length);
+                string[] str=texst.Split('\n');
+                UnityEngine.Debug.Log("Line last:"+str[str.Length-1]);
+                // Text whose last line is not blank is treated as cut off: the throw lands in the
+                // catch and causes a retry.
+                if (str[str.Length - 1].Trim() != string.Empty)
+                    throw new NullReferenceException();
+                return texst;
+            }
+            catch
+            {
+                if (counter < 5)
+                    repeate = true;
+                else
+                {
+                    return null;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Expects a 4-byte length prefix in host byte order followed by gzip data; e.g. a prefix of
+    /// 100 reads at most 100 decompressed bytes.
+    /// </summary>
+    public static string Decompress(byte[] gzBuffer)
+    {
+        using (MemoryStream ms = new MemoryStream())
+        {
+            int msgLength = BitConverter.ToInt32(gzBuffer, 0);
+            if (msgLength < 0)
+                throw new InvalidDataException("Invalid message length");
+            // Copies only the gzip payload, dropping the length prefix.
+            ms.Write(gzBuffer, 4, gzBuffer.Length - 4);
+
+            ms.Position = 0;
+            using (MemoryStream output = new MemoryStream())
+            {
+                using (GZipStream zip = new GZipStream(ms, CompressionMode.Decompress))
+                {
+                    byte[] chunk = new byte[4096];
+                    // Stops at the declared length or when the stream ends, so a short stream
+                    // yields a shorter string rather than an error.
+                    while (output.Length < msgLength)
+                    {
+                        int toRead = (int)Math.Min(chunk.Length, msgLength - output.Length);
+                        int n = zip.Read(chunk, 0, toRead);
+                        if (n <= 0)
+                            break;
+                        output.Write(chunk, 0, n);
+                    }
+                }
+
+                // GetBuffer may be larger than the written data, so only output.Length bytes are
+                // decoded.
+                return Encoding.UTF8.GetString(output.GetBuffer(), 0, (int)output.Length);
+            }
+        }
+    }
+        
+}

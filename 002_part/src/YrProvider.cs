@@ -1,0 +1,9 @@
+public class YrProvider
+{
+	/// <summary>
+	/// Holds no state or behaviour.
+	/// </summary>
+	public YrProvider ()
+	{
+	}
+}
