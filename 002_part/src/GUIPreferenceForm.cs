@@ -116,6 +116,14 @@ public class GUIPreferenceForm : GUIMouseBehavor {
         GenerateLabel(_fogPos, ref _fogScrollPos, ref _fogLabelPos);
         GenerateLabel(_heatPos, ref _heatScrollPos, ref _heatLabelPos);
     }
+    /// <summary>
+    /// Splits a slider row, centred like the buttons, into its label (_offset wide) and the slider.
+    /// </summary>
+    private void GenerateLabel(Rect pos, ref Rect scrollPos, ref Rect labelPos)
+    {
+        labelPos = new Rect(pos.x, pos.y, _offset, pos.height);
+        scrollPos = new Rect(pos.x + _offset, pos.y, position.width - 2 * pos.x - _offset, pos.height);
+    }
 
 	void OnGUI()
 	{

@@ -82,6 +82,17 @@ public class HeaventlyBodiesMover : MonoBehaviour
 
 
 
+	public void SetObjectPosition(float newPosition, float startPosition, DayTime stateDayTime)
+	{
+		CurrentDistanceRatio = startPosition;
+		SetObjectPosition(newPosition, stateDayTime);
+	}
+
+	public void StopPlayChangePosition()
+	{
+		StopCoroutines();
+	}
+
 	IEnumerator MoveHeaventlyBodyByPath()
 	{
 		PathFrom0to1 bodyPath = aWeatherTools.CalculatePath(CurrentDistanceRatio, StateDistanceRatio);

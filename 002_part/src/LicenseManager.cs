@@ -35,4 +35,14 @@ public class LicenseManager : MonoSingleton<LicenseManager>
 		if(UpdateLicense!=null)
 			UpdateLicense(_licenseData.LicenseType);
 	}
+
+	#region Older version
+
+	public static bool isPro() { return Instance.LicenseType == LicenseType.Pro; }
+	public static bool isFree() { return Instance.LicenseType == LicenseType.Free; }
+	public static bool isBeta() { return Instance.LicenseType == LicenseType.Beta; }
+	public static string getProgramName() { return Application.productName; }
+	public static string getProgramVer() { return Application.version; }
+
+	#endregion
 }

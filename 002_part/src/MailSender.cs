@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Diagnostics;
 using System.Net;
-using System.Net.Configuration;
 using System.Net.Mail;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;

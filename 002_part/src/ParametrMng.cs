@@ -14,7 +14,7 @@ public class ParametrMng : MonoBehaviour
 	public GameObject icon;
 	private void Start()
 	{
-		if(desc != Str.none)
+		if(desc != Str.NONE)
 		{
 			line_desc.text = Localizator.GetText(desc);
 		}

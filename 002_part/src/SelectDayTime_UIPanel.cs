@@ -52,13 +52,13 @@ public class SelectDayTime_UIPanel : BaseUpdatableUI {
         }
 
 
-        selectQuarterButtons[0].UpdateButton(nightCard, nightTemperature);
-        selectQuarterButtons[1].UpdateButton(morningCard, morningTemperature);
+        selectQuarterButtons[0].UpdateButton(nightCard);
+        selectQuarterButtons[1].UpdateButton(morningCard);
         // Waits one frame between the first two buttons and the last two, which spreads the update
         // across two frames.
         yield return new UnityEngine.WaitForEndOfFrame();
-        selectQuarterButtons[2].UpdateButton(dayCard, dayTemperature);
-        selectQuarterButtons[3].UpdateButton(eveningCard, eveningTemperature);
+        selectQuarterButtons[2].UpdateButton(dayCard);
+        selectQuarterButtons[3].UpdateButton(eveningCard);
 
 
         // Positions are 1-based: night is 1 and evening is 4. A time of day not listed leaves the

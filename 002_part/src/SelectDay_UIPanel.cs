@@ -13,7 +13,7 @@ public class SelectDay_UIPanel : BaseUpdatableUI {
         // needs a matching entry in weatherDaysList.
         for (var i = 0; i < selectDayButtonList.Count; i++) {
             var dayButton = selectDayButtonList[i];
-            if (!LicenseManager.Instance.isPro && i == 3) {
+            if (!LicenseManager.Instance.IsPro && i == 3) {
                 dayButton.LockButton();
                 continue;
             }

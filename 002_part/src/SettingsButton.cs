@@ -21,13 +21,13 @@ public class SettingsButton : MonoBehaviour {
         // empty.
         switch (EnumName) {
             case "SpeedUnit":
-                _currentText = SettingsManager.Instance.GetSpeedUnits().ToString();
+                _currentText = UserSettings.Instance.GetSpeedUnits().ToString();
                 break;
             case "TemperatureUnit":
-                _currentText = SettingsManager.Instance.GetTemperatureUnits().ToString();
+                _currentText = UserSettings.Instance.GetTemperatureUnits().ToString();
                 break;
             case "PressureUnit":
-                _currentText = SettingsManager.Instance.GetPressureUnits().ToString();
+                _currentText = UserSettings.Instance.GetPressureUnits().ToString();
                 break;
         }
 
@@ -48,22 +48,22 @@ public class SettingsButton : MonoBehaviour {
         var type = System.Type.GetType(EnumName);
         switch (EnumName) {
             case "SpeedUnit":
-                SettingsManager.Instance.SetSpeedUnits(
+                UserSettings.Instance.SetSpeedUnits(
                     (SpeedUnit)System.Enum.Parse(type, tmpStr));
                 break;
             case "TemperatureUnit":
-                SettingsManager.Instance.SetTemperatureUnits(
+                UserSettings.Instance.SetTemperatureUnits(
                     (TemperatureUnit)System.Enum.Parse(type, tmpStr));
                 break;
             case "PressureUnit":
-                SettingsManager.Instance.SetPreassureUnits(
+                UserSettings.Instance.SetPreassureUnits(
                     (PressureUnit)System.Enum.Parse(type, tmpStr));
                 break;
         }
 
 
         // Redraws the whole weather UI so that values shown in the old unit are replaced.
-        UIManager.Instance.UpdateWeatherUI();
+        GlobalEventSystem.Instance.OnUpdateUI_Call();
     }
 
     /// <summary>

@@ -35,6 +35,7 @@ public class SettingsMenu_UIPopUp : AnimatedPopUp
         UILayout next = allList.NextOf(currentValue);
 
         MonoSingleton<UserSettings>.Instance.SettingsData.SetUILayout(next);
+        MonoSingleton<UserSettings>.Instance.SaveSettingsData();
         LayoutButton.Value.text = I2.Loc.ScriptLocalization.Get(next.LocalizationKey);
 
         MonoSingleton<GlobalEventSystem>.Instance.OnUpdateUI_Call();

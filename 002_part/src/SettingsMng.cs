@@ -7,40 +7,6 @@ using System.Collections;
 /// </summary>
 public class SettingsMng
 {
-	public enum IntValue
-	{
-		record,
-		learndLines,
-		checkWasLearned,
-		putWasMovedCrush,
-		cols,
-		rows,
-		gameCoins
-	};
-	public enum StringValue
-	{
-		lastStartTime,
-		cibNextTry,
-		excName,
-		hasPlayed,
-		helpForMe
-	};
-	public enum LongValue
-	{
-		secRestoredFromLastStart,
-		lastMonthlyReward,
-		lastWeeklyReward,
-		cibNextTryTime,
-		lastDayQType,
-		lastWeekQType,
-		lastHourQType,
-		lastSpinStart
-	};
-	public enum BoolValue
-	{
-		lastDayExclusive
-	};
-
 	private ISettingsMngImp _settingsMngImp;
 
 	private SettingsMng ()

@@ -58,10 +58,6 @@ static double FRAC(double X){
 }
 
 
-struct MINI_SUN_VALUE{
-	public double DEC;
-	public double RA;
-}
 /// <summary>
 /// T is Julian centuries from MJD 51544.5. Returns declination in degrees and right ascension in
 /// hours in [0,24).
@@ -124,11 +120,6 @@ static double SIN_ALT(double DATE, double HOUR, double LAMBDA, double CPHI, doub
 	return SPHI*SN(ms.DEC)+CPHI*CS(ms.DEC)*CS(TAU);
 }
 
-struct QUAD_VALUE{
-	public int     NZ ;//  number of zeroes
-	public double XE ,YE ;//  extremum's x, y
-	public double ZERO1, ZERO2 ;//   zero points
-}
 /// <summary>
 /// Fits a parabola through three equally spaced samples at x = -1, 0, +1 and reports its roots
 /// inside [-1,1].

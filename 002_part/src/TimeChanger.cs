@@ -9,14 +9,14 @@ public class TimeChanger : MenuChanger{
     void Start()
     {
         _showAmPm = !SettingsMng.instance().getBool(BoolValue.Is24HourFormat);
-        _parrent.val = _showAmPm ? StrMenu.ampm : StrMenu.clock_24;
+        _parrent.val = _showAmPm ? StrMenu.time_12 : StrMenu.time_24;
     }
     protected override void ChangeParams()
     {
         _showAmPm = !_showAmPm;
         SettingsMng.instance().setBool(BoolValue.Is24HourFormat, !_showAmPm);
-        _connector._value.text = Localizator.GetText(_showAmPm ? StrMenu.ampm : StrMenu.clock_24);
-        _parrent.val = _showAmPm ? StrMenu.ampm : StrMenu.clock_24;
+        _connector._value.text = Localizator.GetText(_showAmPm ? StrMenu.time_12 : StrMenu.time_24);
+        _parrent.val = _showAmPm ? StrMenu.time_12 : StrMenu.time_24;
         WeatherMng.SetupParams();
 	}
 }

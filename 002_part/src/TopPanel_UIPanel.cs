@@ -33,12 +33,12 @@ public class TopPanel_UIPanel : BaseUpdatableUI {
         // unit.
         WindText.text = weatherCard == null
             ? "-"
-            : weatherCard.WindDirection + "\n" + weatherCard.GetWind() + " " + LocalizationWeather.Instance.GetSpeedUnits(SettingsManager.Instance.GetSpeedUnits());
+            : weatherCard.WindDirection + "\n" + weatherCard.GetWind() + " " + LocalizationWeather.Instance.GetSpeedUnits(UserSettings.Instance.GetSpeedUnits());
     }
 
     public void UpdatePressureText(WeatherCard weatherCard) {
         PressureText.text = weatherCard == null ? "-" :
-            weatherCard.GetPressure() + "\n" + LocalizationWeather.Instance.GetPressureUnits(SettingsManager.Instance.GetPressureUnits());
+            weatherCard.GetPressure() + "\n" + LocalizationWeather.Instance.GetPressureUnits(UserSettings.Instance.GetPressureUnits());
     }
 
     /// <summary>

@@ -71,5 +71,44 @@ public class WeatherData
          _weatherDaysList.Add(data);
      }
 
+    #region Older version
+
+    public CityInfo _cityInfo;
+    public int weather_id;
+    public WeatherCard _currentConditions;
+    private bool _isLoading;
+
+    /// <summary>
+    /// The older version's place; it is also kept as the LocationData.
+    /// </summary>
+    public WeatherData(CityInfo inf)
+        : this(new LocationData { Name = inf.CityName, Country = inf.CountryName, Latitude = inf.latitude, Longitude = inf.longitude, UTC = inf.UTC })
+    {
+        _cityInfo = inf;
+    }
+
+    public DateTime _timeOfUpdate { get => _updateTime; set => _updateTime = value; }
+
+    /// <summary>
+    /// Appends the day to the day list.
+    /// </summary>
+    public void setDay(WeatherDay day)
+    {
+        (_weatherDaysList = _weatherDaysList ?? new List<WeatherDay>()).Add(day);
+    }
+
+    public bool isLoading() { return _isLoading; }
+    public void setIsLoading(bool isLoading) { _isLoading = isLoading; }
+
+    /// <summary>
+    /// Saves this forecast as the program saves its current forecast.
+    /// </summary>
+    public void Save()
+    {
+        PersistentDataTool.SaveJSONWeatherData(WeatherDataJSONTool.WeatherDataToJSON(this));
+    }
+
+    #endregion
+
 
 }

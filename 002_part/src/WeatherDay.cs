@@ -85,4 +85,57 @@ public class WeatherDay
     {
         return WeatherCardsList.FirstOrDefault(card => card != null);
     }
+
+    #region Older version
+
+    public DateTime date { get => DayDate; set => DayDate = value; }
+    public string sunrise { get => SunriseTime; set => SunriseTime = value; }
+    public string sunset { get => SunsetTime; set => SunsetTime = value; }
+
+    /// <summary>
+    /// The card of that time of day in the card list; setting replaces it (null removes it).
+    /// </summary>
+    public WeatherCard morning { get => GetWeatherCard(DayTime.Morning); set => SetCard(DayTime.Morning, value); }
+    public WeatherCard day { get => GetWeatherCard(DayTime.Day); set => SetCard(DayTime.Day, value); }
+    public WeatherCard evening { get => GetWeatherCard(DayTime.Evening); set => SetCard(DayTime.Evening, value); }
+    public WeatherCard night { get => GetWeatherCard(DayTime.Night); set => SetCard(DayTime.Night, value); }
+
+    private void SetCard(DayTime dayTime, WeatherCard card)
+    {
+        WeatherCardsList.RemoveAll(c => c != null && c.DayTime == dayTime);
+        if (card == null) return;
+        card.DayTime = dayTime;
+        AddCard(card);
+    }
+
+    public string getSunrise() { return SunriseTime; }
+    public string getSunset() { return SunsetTime; }
+
+    public void SetAllToNull()
+    {
+        WeatherCardsList.Clear();
+    }
+
+    /// <summary>
+    /// Replaces the cards with four random ones (night, morning, day, evening) on this day's date.
+    /// </summary>
+    public void Randomize()
+    {
+        SetAllToNull();
+        for (int hour = 0; hour < 24; hour += 6)
+        {
+            var card = new WeatherCard();
+            card.SetCardTime(hour);
+            card.Date = _dayDate.Date.AddHours(hour);
+            card.Temperature = UnityEngine.Random.Range(-20, 30);
+            card.Humidity = UnityEngine.Random.Range(20, 100);
+            card.Pressure = UnityEngine.Random.Range(980, 1040);
+            card.WindSpeed = UnityEngine.Random.Range(0, 40);
+            card.WindDirection = "N";
+            card.CloudType = (CloudType)UnityEngine.Random.Range(0, 4);
+            AddCard(card);
+        }
+    }
+
+    #endregion
 }

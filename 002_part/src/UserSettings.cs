@@ -4,7 +4,7 @@ using UnityEngine;
 /// Central store for unit preferences, location and saved forecasts; both data properties load
 /// lazily on first read and are cached after that.
 /// </summary>
-public class SettingsManager : MonoSingleton<SettingsManager> {
+public class UserSettings : MonoSingleton<UserSettings> {
     private SettingsData _settingsData;
     private LocationData _locationData;
 
@@ -93,6 +93,18 @@ public class SettingsManager : MonoSingleton<SettingsManager> {
         SaveSettingsData(SettingsData);
     }
 
+    public TemperatureUnit Temperature { get => GetTemperatureUnits(); set => SetTemperatureUnits(value); }
+    public SpeedUnit Speed { get => GetSpeedUnits(); set => SetSpeedUnits(value); }
+    public PressureUnit Pressure { get => GetPressureUnits(); set => SetPreassureUnits(value); }
+
+    public string Background {
+        get => SettingsData.Background;
+        set {
+            SettingsData.SetBackground(value);
+            SaveSettingsData(SettingsData);
+        }
+    }
+
     #endregion
 
     #region Location
@@ -143,6 +155,10 @@ public class SettingsManager : MonoSingleton<SettingsManager> {
         PlayerPrefs.SetInt("SpeedUnit", (int)data.SpeedUnit);
         PlayerPrefs.SetInt("PressureUnit", (int)data.PressureUnit);
         PlayerPrefs.SetInt("TemperatureUnit", (int)data.TemperatureUnit);
+    }
+
+    public void SaveSettingsData() {
+        SaveSettingsData(SettingsData);
     }
 
     public void SaveWeatherData(WeatherData data) {

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class CountryData
+{
+    public string name;
+    public string code;
+}

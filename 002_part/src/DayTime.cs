@@ -1,0 +1,7 @@
+public enum DayTime
+{
+    Morning,
+    Day,
+    Evening,
+    Night
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class HeaventlyBodyTransition
+{
+    public DayTime TransitionDayTime;
+    public HeaventlyBodyTransitionInfo TransitionInfo;
+}

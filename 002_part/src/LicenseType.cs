@@ -1,0 +1,6 @@
+public enum LicenseType
+{
+    Free,
+    Pro,
+    Beta
+}

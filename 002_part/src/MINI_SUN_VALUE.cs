@@ -1,0 +1,4 @@
+struct MINI_SUN_VALUE{
+	public double DEC;
+	public double RA;
+}

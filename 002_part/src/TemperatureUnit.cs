@@ -1,0 +1,9 @@
+/// <summary>
+/// None (0) means never saved.
+/// </summary>
+public enum TemperatureUnit
+{
+    None = 0,
+    Celsius,
+    Fahrenheit
+}

@@ -1,0 +1,1 @@
+public delegate void WeatherDataCallback(bool result, WeatherData weatherData);
