@@ -1,0 +1,121 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[Collection("player")]
+public class MainScreenTests
+{
+    private static WeatherManager Weather => MonoSingleton<WeatherManager>.Instance;
+
+    [Fact]
+    public void StartWithASavedPlaceShowsItsForecast()
+    {
+        using var play = Play.WithForecast();
+        Assert.Equal("London", play.Shown("LocationNameText"));
+        Assert.Matches(@"^[+-]?\d+°C$", play.Shown("MainTemperatureText"));
+        Assert.Matches(@"^[NESW]+\n[\d.]+ km/h$", play.Shown("WindText"));
+        Assert.Matches(@"^\d+\nhPa$", play.Shown("PressureText"));
+        Assert.Matches(@"^0\d:\d\d\n1\d:\d\d$", play.Shown("SunsetSunriseText"));
+        Assert.Matches(@"^\d+%$", play.Shown("HumidityText"));
+        Assert.Equal("less minute", play.Shown("LastUpdateDate"));
+        Assert.StartsWith("Today " + DateTime.Now.ToString("dd"), play.Shown("CardTitle"));
+        Assert.Equal(DateTime.Now.ToString("dddd"), play.Shown("Day1Name"));
+        Assert.NotEmpty(play.Shown("DescriptionText"));
+        Assert.NotEmpty(play.Shown("Time1Temperature"));
+        Assert.Null(GameObject.Find("Preloader"));
+    }
+
+    [Fact]
+    public void RefreshButtonReloadsTheForecast()
+    {
+        using var play = Play.WithForecast();
+        Weather.CurrentWeatherData.UpdateTime = DateTime.Now.AddHours(-3);
+        MonoSingleton<GlobalEventSystem>.Instance.OnUpdateUI_Call();
+        Assert.Equal("3 hr", play.Shown("LastUpdateDate"));
+        play.Do("click RefreshWeatherButton");
+        Assert.True(play.RunUntil(() => play.Shown("LastUpdateDate") == "less minute"));
+        Assert.Equal("London", play.Shown("LocationNameText"));
+    }
+
+    [Fact]
+    public void DayButtonsChangeTheDayAndTheFourthIsLocked()
+    {
+        using var play = Play.WithForecast();
+        play.Do("click DayButton2");
+        Assert.Equal(1, Weather.CurrentWeatherDayIndex());
+        Assert.StartsWith("Tomorrow", play.Shown("CardTitle"));
+        Assert.Equal("Buy", play.Shown("Day4Name"));
+        play.Do("click DayButton4");
+        Assert.Equal(1, Weather.CurrentWeatherDayIndex());
+        Assert.Equal("The Pro version shows the fourth day", play.Shown("BuyProText"));
+    }
+
+    [Fact]
+    public void TimeButtonAndSwipeChangeTheCard()
+    {
+        using var play = Play.WithForecast();
+        play.Do("click DayButton2");
+        play.Do("click TimeButton1");
+        Assert.EndsWith(", night", play.Shown("CardTitle"));
+        play.Do("swipe -0.3");
+        Assert.EndsWith(", morning", play.Shown("CardTitle"));
+        play.Do("swipe 0.05");
+        Assert.EndsWith(", morning", play.Shown("CardTitle"));
+        play.Do("swipe 0.3");
+        Assert.EndsWith(", night", play.Shown("CardTitle"));
+    }
+
+    [Fact]
+    public void TappingTheTemperatureSwitchesUnits()
+    {
+        using var play = Play.WithForecast();
+        int celsius = Weather.CurrentWeatherCard.Temperature;
+        play.Do("click MainTemperatureText");
+        Assert.Equal((int)Math.Round(celsius * 1.8 + 32), int.Parse(play.Shown("MainTemperatureText").TrimEnd('°', 'F')));
+        Assert.EndsWith("°F", play.Shown("MainTemperatureText"));
+        play.Do("click MainTemperatureText");
+        Assert.EndsWith("°C", play.Shown("MainTemperatureText"));
+    }
+
+    [Fact]
+    public void RestartBringsSettingsAndForecastBack()
+    {
+        using var play = Play.WithForecast();
+        play.Do("click MainTemperatureText");
+        Weather.CurrentWeatherData.UpdateTime = DateTime.Now.AddHours(-5);
+        MonoSingleton<UserSettings>.Instance.SaveWeatherData(Weather.CurrentWeatherData);
+        play.Restart();
+        Assert.Equal("5 hr", play.Shown("LastUpdateDate"));
+        Assert.Equal("London", play.Shown("LocationNameText"));
+        Assert.EndsWith("°F", play.Shown("MainTemperatureText"));
+    }
+
+    [Fact]
+    public void LastUpdateAgeWording()
+    {
+        using var play = Play.WithForecast();
+        var panel = UnityEngine.Object.FindObjectOfType<LastUpdateTimePanel>();
+        foreach (var (ago, text) in new[] { (30, "less minute"), (60, "1 min"), (3569, "59 min"), (3600, "1 hr"), (5400, "2 hr") })
+        {
+            Weather.CurrentWeatherData.UpdateTime = DateTime.Now.AddSeconds(-ago);
+            Assert.Equal(text, panel.GetLastUpdateDate());
+        }
+    }
+
+    [Fact]
+    public void SwipePastTheLastTimeOfDayMovesToTheNextDayAndStopsAtTheLastAllowed()
+    {
+        using var play = Play.WithForecast();
+        var gestures = UnityEngine.Object.FindObjectOfType<ScreenGestureHandler>();
+        Weather.SetCurrentWeatherDay(0);
+        Weather.SetCurrentWeatherCard(DayTime.Evening);
+        gestures.ChangeDayTime(-0.3f);
+        Assert.Equal((1, DayTime.Night), (Weather.CurrentWeatherDayIndex(), Weather.CurrentWeatherCard.DayTime));
+        gestures.ChangeDayTime(0.3f);
+        Assert.Equal((0, DayTime.Evening), (Weather.CurrentWeatherDayIndex(), Weather.CurrentWeatherCard.DayTime));
+        Weather.SetCurrentWeatherDay(2);
+        Weather.SetCurrentWeatherCard(DayTime.Evening);
+        gestures.ChangeDayTime(-0.3f);
+        Assert.Equal((2, DayTime.Evening), (Weather.CurrentWeatherDayIndex(), Weather.CurrentWeatherCard.DayTime));
+    }
+}
