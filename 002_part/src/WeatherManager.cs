@@ -107,7 +107,6 @@ public class WeatherManager : MonoSingleton<WeatherManager>
         {
             CurrentWeatherData = weatherData;
             MonoSingleton<UserSettings>.Instance.SaveWeatherData(weatherData);
-            MonoSingleton<UserSettings>.Instance.SaveCurrentLocation(weatherData.LocationData);
             ShowCurrentWeather();
         }
         else

@@ -1,0 +1,174 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("player")]
+public class PopUpTests
+{
+    private static SettingsData Settings => MonoSingleton<UserSettings>.Instance.SettingsData;
+
+    private static void Search(Play play, string name)
+    {
+        play.Do("click LocationName");
+        play.Do("type FindLocationInput " + name);
+    }
+
+    [Fact]
+    public void SearchIsRefusedForShortAndNonLatinNames()
+    {
+        using var play = new Play();
+        Search(play, "Lo");
+        Assert.Equal("Enter at least 3 characters", play.Shown("FindLocationResult"));
+        play.Do("type FindLocationInput Лондон");
+        Assert.Equal("Use Latin letters only", play.Shown("FindLocationResult"));
+        play.Run(1);
+        Assert.Null(play.Shown("LocationItem1Name"));
+    }
+
+    [Fact]
+    public void SearchAndSelectLoadsTheForecastAndSavesThePlace()
+    {
+        using var play = new Play();
+        Search(play, "Lon");
+        Assert.True(play.RunUntil(() => play.Shown("LocationItem2Country") == "Canada, Ontario"));
+        Assert.Equal("Found 3 locations", play.Shown("FindLocationResult"));
+        Assert.Equal(("London", "United Kingdom, England"), (play.Shown("LocationItem1Name"), play.Shown("LocationItem1Country")));
+        play.Do("click LocationItem2");
+        Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "London" && play.Shown("FindLocationTitle") == null));
+        Assert.Equal(42.98f, MonoSingleton<WeatherManager>.Instance.CurrentWeatherData.LocationData.Latitude, 1);
+        Assert.Equal("Canada", Settings.LocationSettingsData.LastLocations[0].Country);
+        play.Restart();
+        Assert.Equal("Canada", MonoSingleton<UserSettings>.Instance.LoadLocation().Country);
+    }
+
+    [Fact]
+    public void FavouriteTogglesAndPersists()
+    {
+        using var play = new Play();
+        Search(play, "Mos");
+        Assert.True(play.RunUntil(() => play.Shown("LocationItem2Name") == "Moscow"));
+        play.Do("click LocationItem2Favourite");
+        play.Do("click LocationItem1");
+        play.Restart();
+        play.Do("click LocationName");
+        Assert.Equal(("Moscow", "United States"), (play.Shown("LocationItem1Name"), play.Shown("LocationItem1Country")?.Split(',')[0]));
+        Assert.Null(play.Shown("LocationItem2Name"));
+        Assert.True(Settings.IsFavouriteLocation(Settings.LocationSettingsData.FavouriteLocations[0]));
+        play.Do("click LocationItem1Favourite");
+        play.Restart();
+        Assert.Empty(Settings.LocationSettingsData.FavouriteLocations);
+    }
+
+    [Fact]
+    public void DeviceLocationLoadsItsForecastOrSaysTheServiceIsOff()
+    {
+        using var play = new Play();
+        play.Do("click LocationName");
+        play.Do("click GPSButton");
+        Assert.Equal("Location service is off", play.Shown("FindLocationResult"));
+        Environment.SetEnvironmentVariable("AW_DEVICE_LOCATION", "-33.87,151.21");
+        try
+        {
+            play.Do("click GPSButton");
+            Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "Sydney"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("AW_DEVICE_LOCATION", null);
+        }
+    }
+
+    [Fact]
+    public void SettingsPressChangesAndKeepsTheUnit()
+    {
+        using var play = Play.WithForecast();
+        play.Do("key Menu");
+        Assert.Equal("hPa", play.Shown("PressureValue"));
+        play.Do("click PressureButton");
+        Assert.Equal("mmHg", play.Shown("PressureValue"));
+        Assert.EndsWith("\nmmHg", play.Shown("PressureText"));
+        play.Do("click LayoutButton");
+        Assert.Equal("Morning to night", play.Shown("LayoutValue"));
+        play.Restart();
+        Assert.EndsWith("\nmmHg", play.Shown("PressureText"));
+        Assert.Equal("NightLast", Settings.UILayout.name);
+    }
+
+    [Fact]
+    public void ResetErasesSettingsAndFilesAndQuits()
+    {
+        using var play = Play.WithForecast();
+        play.Do("key Menu");
+        play.Do("click ResetButton");
+        play.Do("click ResetNo");
+        Assert.False(PlayerHost.QuitRequested);
+        play.Do("click ResetButton");
+        play.Do("click ResetYes");
+        Assert.True(PlayerHost.QuitRequested);
+        Assert.False(PlayerPrefs.HasKey("HasPlayed"));
+        Assert.Equal(new[] { "PlayerPrefs.json" }, Directory.GetFiles(play.DataPath).Select(Path.GetFileName));
+    }
+
+    [Fact]
+    public void BackgroundChangeIsShownAndPersists()
+    {
+        using var play = Play.WithForecast();
+        play.Do("click MainMenuButton");
+        Assert.Equal("Mountains", play.Shown("BackgroundValue"));
+        play.Do("click BackgroundButton");
+        Assert.Equal("Sea", play.Shown("BackgroundValue"));
+        Assert.Equal("Sea", MonoSingleton<BackgroundController>.Instance.ParallaxBackground.Name);
+        play.Restart();
+        Assert.Equal("Sea", MonoSingleton<BackgroundController>.Instance.ParallaxBackground.Name);
+    }
+
+    [Fact]
+    public void EscapeClosesTheTopPopUpOrAsksToQuit()
+    {
+        using var play = Play.WithForecast();
+        play.Do("click MainMenuButton");
+        play.Do("click SettingsButton");
+        play.Do("key Escape");
+        Assert.Null(play.Shown("SettingsTitle"));
+        Assert.Equal("Settings", play.Shown("SettingsButton"));
+        play.Do("key Escape");
+        Assert.Null(play.Shown("SettingsButton"));
+        play.Do("key Escape");
+        Assert.Equal("Quit the app?", play.Shown("QuitQuestion"));
+        play.Do("click QuitYes");
+        Assert.True(PlayerHost.QuitRequested);
+    }
+
+    [Fact]
+    public void BuyProOpensTheStoreAndRecordsTheEvent()
+    {
+        using var play = Play.WithForecast();
+        play.Do("click DayButton4");
+        play.Do("click BuyProButton");
+        Assert.Equal(ApplicationSettings.Settings.ProVersionURL, PlayerHost.OpenedUrls.Single());
+        Assert.Contains("event OpenMarket=Buy Popup", Analytics.Flurry.LoggedEvents);
+        Assert.Null(play.Shown("BuyProText"));
+    }
+
+    [Fact]
+    public void TextsFollowARussianSystemLanguage()
+    {
+        var culture = CultureInfo.CurrentUICulture;
+        CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+        try
+        {
+            using var play = new Play();
+            Assert.Equal("Выберите место", play.Shown("LocationNameText"));
+            Assert.Equal("Версия 1.0", play.Shown("VersionText"));
+            play.Do("key Menu");
+            Assert.Equal(("Давление", "Ночь - вечер"), (play.Shown("PressureLabel"), play.Shown("LayoutValue")));
+        }
+        finally
+        {
+            CultureInfo.CurrentUICulture = culture;
+        }
+    }
+}
