@@ -121,6 +121,7 @@ public class PopUpTests
         play.Do("click BackgroundButton");
         Assert.Equal("Sea", play.Shown("BackgroundValue"));
         Assert.Equal("Sea", MonoSingleton<BackgroundController>.Instance.ParallaxBackground.Name);
+        Assert.Single(PlayerHost.SceneObjects, g => g.GetComponent<ParallaxBackground>() != null);
         play.Restart();
         Assert.Equal("Sea", MonoSingleton<BackgroundController>.Instance.ParallaxBackground.Name);
     }
