@@ -91,6 +91,16 @@ public class MainScreenTests
     }
 
     [Fact]
+    public void FreeBuildShowsItsLicence()
+    {
+        using var play = Play.WithForecast();
+        Assert.Equal("Free version", play.Shown("LicenseText"));
+        Assert.Equal("FreeBanner", GameObject.Find("LicenseImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal(-300 - 50 * 400 / 160f, GameObject.Find("TopPanel").GetComponent<BaseDraggablePanel>().DefaultPos);
+        Assert.Equal("Pro", play.Shown("Day4Temperature"));
+    }
+
+    [Fact]
     public void LastUpdateAgeWording()
     {
         using var play = Play.WithForecast();
