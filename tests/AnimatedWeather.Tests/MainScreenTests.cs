@@ -5,6 +5,13 @@ using Xunit;
 [Collection("player")]
 public class MainScreenTests
 {
+    private readonly Servers _servers;
+
+    public MainScreenTests(Servers servers)
+    {
+        _servers = servers;
+    }
+
     private static WeatherManager Weather => MonoSingleton<WeatherManager>.Instance;
 
     [Fact]
@@ -84,7 +91,17 @@ public class MainScreenTests
         play.Do("click MainTemperatureText");
         Weather.CurrentWeatherData.UpdateTime = DateTime.Now.AddHours(-5);
         MonoSingleton<UserSettings>.Instance.SaveWeatherData(Weather.CurrentWeatherData);
-        play.Restart();
+        int port = ((System.Net.IPEndPoint)_servers.Http.LocalEndpoint).Port;
+        _servers.Http.Stop();
+        try
+        {
+            play.Restart();
+            play.RunUntil(() => false, 1); // the refresh at start fails meanwhile
+        }
+        finally
+        {
+            _servers.Http = HttpProxy.Start(port);
+        }
         Assert.Equal("5 hr", play.Shown("LastUpdateDate"));
         Assert.Equal("London", play.Shown("LocationNameText"));
         Assert.EndsWith("°F", play.Shown("MainTemperatureText"));
