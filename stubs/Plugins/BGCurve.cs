@@ -16,19 +16,18 @@ namespace BansheeGz.BGSpline.Curve
 
 		public BGCurveBaseMath(BGCurve curve, bool option, int sections, bool option2) { this.curve = curve; }
 
-		// The point at that fraction of the polyline's length; world space (position and lossyScale) unless local.
+		// The world point (position and lossyScale) at that fraction of the polyline's length.
 		public Vector3 CalcPositionByDistanceRatio(float ratio, bool local)
 		{
-			var points = new List<Vector3>();
 			Vector3 s = curve.transform.lossyScale, o = curve.transform.position;
-			foreach (var p in curve.Points) points.Add(local ? p : o + new Vector3(p.x * s.x, p.y * s.y, p.z * s.z));
-			float total = 0f;
-			for (int i = 1; i < points.Count; i++) total += (points[i] - points[i - 1]).magnitude;
-			float left = Mathf.Clamp01(ratio) * total;
+			var points = curve.Points.ConvertAll(p => o + new Vector3(p.x * s.x, p.y * s.y, p.z * s.z));
+			float left = 0f;
+			for (int i = 1; i < points.Count; i++) left += (points[i] - points[i - 1]).magnitude;
+			left *= ratio;
 			for (int i = 1; i < points.Count; i++)
 			{
 				float length = (points[i] - points[i - 1]).magnitude;
-				if (left <= length && length > 0f) return points[i - 1] + (points[i] - points[i - 1]) * (left / length);
+				if (left <= length) return points[i - 1] + (points[i] - points[i - 1]) * (left / length);
 				left -= length;
 			}
 			return points[points.Count - 1];

@@ -24,17 +24,14 @@ namespace I2.Loc
 
 		internal static string GetTermTranslation(string term)
 		{
-			Load();
-			int column = Array.IndexOf(languages, CurrentLanguage);
-			string[] row;
-			return term != null && terms.TryGetValue(term, out row) && column > 0 && column < row.Length ? row[column] : term;
+			string language = CurrentLanguage;
+			return terms.TryGetValue(term, out var row) ? row[Array.IndexOf(languages, language)] : term;
 		}
 
 		private static void Load()
 		{
 			if (terms != null) return;
-			var asset = Resources.Load<TextAsset>("I2Languages");
-			string[] lines = (asset == null ? "" : asset.text).Replace("\r", "").Split('\n');
+			string[] lines = Resources.Load<TextAsset>("I2Languages").text.Replace("\r", "").Split('\n');
 			languages = lines[0].Split(',');
 			terms = new Dictionary<string, string[]>();
 			for (int i = 1; i < lines.Length; i++)

@@ -2,15 +2,12 @@
 // A tween is this component added to the target; it runs on the player loop and removes itself at the end.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
+	// Every ease the callers ask for is linear, so "easetype" needs no reading.
 	public enum EaseType { linear }
-
-	// A new tween of one kind on an object replaces the running one of that kind.
-	private static readonly List<iTween> running = new List<iTween>();
 
 	private string kind;
 	private Vector3 amount, startVector;
@@ -26,21 +23,18 @@ public class iTween : MonoBehaviour
 	}
 
 	public static void ScaleTo(GameObject target, Vector3 scale, float time) { Launch(target, "scale", scale, time, 0f); }
-	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", (Vector3)args["scale"], Arg(args, "time"), Arg(args, "delay")); }
+	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", (Vector3)args["scale"], Convert.ToSingle(args["time"]), Convert.ToSingle(args["delay"])); }
 	public static void RotateAdd(GameObject target, Vector3 amount, float time) { Launch(target, "rotate", amount, time, 0f); }
-	public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, "rotate", (Vector3)args["amount"], Arg(args, "time"), Arg(args, "delay")); }
+	public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, "rotate", (Vector3)args["amount"], Convert.ToSingle(args["time"]), 0f); }
 	public static void PunchScale(GameObject target, Vector3 amount, float time) { Launch(target, "punchscale", amount, time, 0f); }
 	public static void PunchPosition(GameObject target, Vector3 amount, float time) { Launch(target, "punchposition", amount, time, 0f); }
 
-	// Every ease the callers ask for is linear, so "easetype" needs no reading.
-	private static float Arg(Hashtable args, string key) { return args[key] == null ? 0f : Convert.ToSingle(args[key]); }
-
+	// A new tween of one kind on an object replaces the running one of that kind.
 	private static void Launch(GameObject target, string kind, Vector3 amount, float time, float delay)
 	{
-		foreach (var old in running.FindAll(t => t.kind == kind && t.gameObject == target)) old.Stop();
+		foreach (var old in target.GetComponents<iTween>()) if (old.kind == kind) old.Stop();
 		var tween = target.AddComponent<iTween>();
 		tween.kind = kind; tween.amount = amount; tween.time = time; tween.delay = delay;
-		running.Add(tween);
 	}
 
 	// A punch that stops early still puts the object back where it started.
@@ -48,7 +42,6 @@ public class iTween : MonoBehaviour
 	{
 		if (started && kind == "punchscale") transform.localScale = startVector;
 		if (started && kind == "punchposition") transform.localPosition = startVector;
-		running.Remove(this);
 		kind = null;
 		Destroy(this);
 	}
@@ -64,7 +57,7 @@ public class iTween : MonoBehaviour
 			startRotation = transform.localRotation;
 		}
 		elapsed += Time.deltaTime;
-		float f = time > 0f ? Math.Min(elapsed / time, 1f) : 1f;
+		float f = Math.Min(elapsed / time, 1f);
 		float punch = (float)Math.Sin(Math.PI * f);
 		if (kind == "scale") transform.localScale = startVector + (amount - startVector) * f;
 		if (kind == "rotate") transform.localRotation = startRotation * Quaternion.Euler(amount * f);

@@ -7,16 +7,13 @@ public record City(int Id, string Name, string Country, double Lat, double Lon, 
 
     public static void Load(string path)
     {
-        foreach (var line in File.ReadLines(path).Skip(1).Where(l => l.Trim() != ""))
-        {
-            var f = line.Split(',');
+        foreach (var f in File.ReadLines(path).Skip(1).Select(l => l.Split(',')))
             All.Add(new City(int.Parse(f[0]), f[1], f[2], double.Parse(f[3], CultureInfo.InvariantCulture),
                 double.Parse(f[4], CultureInfo.InvariantCulture), f[5]));
-        }
     }
 
-    public static List<City> StartingWith(string name) =>
-        All.Where(c => c.Name.StartsWith(name.Replace('_', ' '), StringComparison.OrdinalIgnoreCase)).ToList();
+    public static IEnumerable<City> StartingWith(string name) =>
+        All.Where(c => c.Name.StartsWith(name.Replace('_', ' '), StringComparison.OrdinalIgnoreCase));
 
     public static City Nearest(double lat, double lon) => All.MinBy(c => Distance(lat, lon, c.Lat, c.Lon));
 

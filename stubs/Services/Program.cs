@@ -4,7 +4,7 @@
 using System.Reflection;
 
 string dir = typeof(City).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "ProjectDir").Value;
-string data = Environment.GetEnvironmentVariable("AW_SERVICES_DATA") ?? Path.Combine(dir, "data");
+string data = Path.Combine(dir, "data");
 var cert = SmtpServer.Certificate(data);
 if (args.Contains("--make-cert"))
 {

@@ -1,5 +1,5 @@
 // Replaces the feedback mail server smtp.inbox.ru: SMTP on loopback with STARTTLS (self-signed
-// certificate) and AUTH LOGIN/PLAIN accepting any login; each message is stored as an .eml file.
+// certificate) and AUTH LOGIN accepting any login; each message is stored as an .eml file.
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
@@ -10,7 +10,6 @@ using System.Text;
 public class SmtpServer(X509Certificate2 cert, string mailDir)
 {
     public const string Host = "smtp.inbox.ru";
-    static int count;
 
     // Loads the certificate from dataDir, making and saving it (PFX and PEM) on first use.
     public static X509Certificate2 Certificate(string dataDir)
@@ -21,11 +20,7 @@ public class SmtpServer(X509Certificate2 cert, string mailDir)
             Directory.CreateDirectory(dataDir);
             using var key = RSA.Create(2048);
             var request = new CertificateRequest("CN=" + Host, key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-            var san = new SubjectAlternativeNameBuilder();
-            san.AddDnsName(Host);
-            request.CertificateExtensions.Add(san.Build());
-            request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
-            using var made = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(10));
+            using var made = request.CreateSelfSigned(DateTimeOffset.UtcNow, DateTimeOffset.UtcNow.AddYears(10));
             File.WriteAllBytes(pfx, made.Export(X509ContentType.Pfx));
             File.WriteAllText(Path.Combine(dataDir, Host + ".crt"), made.ExportCertificatePem() + "\n");
         }
@@ -44,7 +39,6 @@ public class SmtpServer(X509Certificate2 cert, string mailDir)
     void Serve(TcpClient client)
     {
         using (client)
-        try
         {
             Stream stream = client.GetStream();
             var reader = new StreamReader(stream, Encoding.UTF8);
@@ -54,14 +48,10 @@ public class SmtpServer(X509Certificate2 cert, string mailDir)
             string line;
             while ((line = reader.ReadLine()) != null)
             {
-                var words = line.Split(' ');
-                switch (words[0].ToUpperInvariant())
+                switch (line.Split(' ')[0].ToUpperInvariant())
                 {
                     case "EHLO":
-                        Say("250-" + Host + (tls ? "" : "\r\n250-STARTTLS") + "\r\n250 AUTH LOGIN PLAIN");
-                        break;
-                    case "HELO":
-                        Say("250 " + Host);
+                        Say("250-" + Host + (tls ? "" : "\r\n250-STARTTLS") + "\r\n250 AUTH LOGIN");
                         break;
                     case "STARTTLS":
                         Say("220 Ready to start TLS");
@@ -71,38 +61,26 @@ public class SmtpServer(X509Certificate2 cert, string mailDir)
                         reader = new StreamReader(ssl, Encoding.UTF8);
                         tls = true;
                         break;
-                    case "AUTH":
-                        if (words[1].ToUpperInvariant() == "LOGIN")
-                        {
-                            if (words.Length < 3) { Say("334 VXNlcm5hbWU6"); reader.ReadLine(); }
-                            Say("334 UGFzc3dvcmQ6");
-                            reader.ReadLine();
-                        }
-                        else if (words.Length < 3) { Say("334 "); reader.ReadLine(); }
+                    case "AUTH": // "AUTH LOGIN <user>", then the password
+                        Say("334 UGFzc3dvcmQ6");
+                        reader.ReadLine();
                         Say("235 Authentication succeeded");
-                        break;
-                    case "MAIL": case "RCPT": case "RSET": case "NOOP":
-                        Say("250 OK");
                         break;
                     case "DATA":
                         Say("354 End data with <CR><LF>.<CR><LF>");
                         var mail = new StringBuilder();
                         while ((line = reader.ReadLine()) != ".")
                             mail.Append(line.StartsWith('.') ? line.Substring(1) : line).Append("\r\n");
-                        var path = Path.Combine(mailDir, $"{DateTime.UtcNow:yyyyMMdd-HHmmss-fff}-{Interlocked.Increment(ref count)}.eml");
+                        var path = Path.Combine(mailDir, $"{DateTime.UtcNow:yyyyMMdd-HHmmss-fffffff}.eml");
                         File.WriteAllText(path, mail.ToString());
                         Console.WriteLine("mail stored: " + path);
                         Say("250 OK stored");
                         break;
-                    case "QUIT":
-                        Say("221 Bye");
-                        return;
-                    default:
-                        Say("502 Command not implemented");
+                    default: // MAIL, RCPT
+                        Say("250 OK");
                         break;
                 }
             }
         }
-        catch (Exception ex) { Console.Error.WriteLine("smtp: " + ex.Message); }
     }
 }

@@ -5,10 +5,6 @@ set -e
 here=$(cd "$(dirname "$0")" && pwd)
 grep -qxF "127.0.0.1 smtp.inbox.ru" /etc/hosts || echo "127.0.0.1 smtp.inbox.ru" >> /etc/hosts
 crt=$(dotnet run --project "$here" -- --make-cert | tail -1)
-if command -v update-ca-certificates >/dev/null; then
-  cp "$crt" /usr/local/share/ca-certificates/aw-smtp.inbox.ru.crt
-  update-ca-certificates >/dev/null 2>&1
-  echo "smtp.inbox.ru -> 127.0.0.1; certificate trusted: $crt"
-else
-  echo "no update-ca-certificates: trust the certificate with  export SSL_CERT_FILE=$crt"
-fi
+cp "$crt" /usr/local/share/ca-certificates/aw-smtp.inbox.ru.crt
+update-ca-certificates >/dev/null 2>&1
+echo "smtp.inbox.ru -> 127.0.0.1; certificate trusted: $crt"

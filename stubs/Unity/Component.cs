@@ -33,7 +33,7 @@ namespace UnityEngine
                 if (_gameObject != null && _gameObject.activeInHierarchy) { if (value) Engine.Wake(this); else Engine.Sleep(this, false); }
             }
         }
-        public bool isActiveAndEnabled => m_Enabled && _gameObject.activeInHierarchy;
+        internal bool isActiveAndEnabled => m_Enabled && _gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

@@ -5,11 +5,11 @@ namespace UnityEngine
 {
     public static class Mathf
     {
-        public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
+        internal const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
         public static float Abs(float f) => Math.Abs(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
-        public static float Clamp01(float v) => Clamp(v, 0, 1);
+        internal static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Round(float f) => (float)Math.Round(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
@@ -46,11 +46,11 @@ namespace UnityEngine
 
     public static class Debug
     {
-        static void Write(string s) { lock (PlayerHost.LogWriter) PlayerHost.LogWriter.WriteLine(s); }
+        static void Write(string s) => Console.Error.WriteLine(s);
         public static void Log(object message) => Write(message?.ToString() ?? "Null");
         public static void LogWarning(object message) => Write("Warning: " + message);
-        public static void LogError(object message) => Write("Error: " + message);
-        public static void LogException(Exception e) => Write("Exception: " + e);
+        internal static void LogError(object message) => Write("Error: " + message);
+        internal static void LogException(Exception e) => Write("Exception: " + e);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 

@@ -1,9 +1,7 @@
 // Stands in for Unity: Coroutine and the yield instructions.
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal System.Collections.IEnumerator routine;
@@ -14,22 +12,16 @@ namespace UnityEngine
         internal float resumeAt;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
-    public abstract class CustomYieldInstruction
+    public class AsyncOperation
     {
-        public abstract bool keepWaiting { get; }
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
         public int priority { get; set; }
     }
 }

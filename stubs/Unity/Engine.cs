@@ -78,10 +78,6 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<Object> FindObjects(Type type) =>
-            typeof(GameObject).IsAssignableFrom(type) ? objects.Where(g => g.activeInHierarchy)
-            : components.Where(c => !c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy).Cast<Object>();
-
         internal static void Destroy(Object obj)
         {
             if (Object.IsNull(obj) || obj.pendingDestroy) return;
@@ -169,7 +165,7 @@ namespace UnityEngine
         }
         internal static void StopCoroutines(Predicate<Coroutine> which)
         {
-            foreach (var co in coroutines.Where(c => which(c)).ToArray())
+            foreach (var co in coroutines.FindAll(which))
             {
                 co.done = true;
                 coroutines.Remove(co);
@@ -183,8 +179,8 @@ namespace UnityEngine
             if (endOfFrame) return false;
             if (w is WaitForSeconds) return Time.time >= co.resumeAt;
             if (w is Coroutine child) return child.done;
-            if (w is CustomYieldInstruction cy) return !cy.keepWaiting;
-            if (w is AsyncOperation ao) return ao.isDone;
+            if (w is WWW www) return www.isDone;
+            if (w is AsyncOperation) return true;
             return Time.frameCount > co.frame;
         }
         static void RunCoroutines(bool endOfFrame)

@@ -47,11 +47,10 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type t)
+        internal Component AddComponent(Type t)
         {
             foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { r.m_Type0 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             if (t == typeof(Transform)) return _transform;
             var c = AddBare(t);
             if (activeInHierarchy) Engine.Wake(c);
@@ -59,21 +58,15 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
+        internal Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
         public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            var res = new List<T>();
-            Collect(this, includeInactive, res);
-            return res.ToArray();
-        }
-        static void Collect<T>(GameObject g, bool inactive, List<T> res)
-        {
-            if (!inactive && !g.activeInHierarchy) return;
-            res.AddRange(g.GetComponents<T>());
-            foreach (var ch in g.transform.children) Collect(ch.gameObject, inactive, res);
+            if (!activeInHierarchy) return default;
+            var c = GetComponents<T>().FirstOrDefault();
+            foreach (var ch in transform.children) if (c == null) c = ch.gameObject.GetComponentInChildren<T>();
+            return c;
         }
         public Renderer renderer => GetComponent<Renderer>();
 

@@ -19,18 +19,18 @@ namespace UnityEngine
 
     public class GUISkin : Object
     {
-        public GUIStyle box { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle window { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle();
-        public GUIStyle toggle { get; set; } = new GUIStyle();
-        public GUIStyle label { get; set; } = new GUIStyle();
+        public GUIStyle box { get; } = new GUIStyle();
+        public GUIStyle button { get; } = new GUIStyle();
+        public GUIStyle window { get; } = new GUIStyle();
+        public GUIStyle textField { get; } = new GUIStyle();
+        public GUIStyle toggle { get; } = new GUIStyle();
+        public GUIStyle label { get; } = new GUIStyle();
     }
 
     public class GUIStyle
     {
         public int fontSize { get; set; }
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
     }
 
     public class GUIStyleState

@@ -29,7 +29,6 @@ namespace UnityEngine
 
         internal virtual Object CloneAsset() => (Object)MemberwiseClone();
 
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var o = Cloner.Instantiate(original);
@@ -41,7 +40,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
 
-        public static T FindObjectOfType<T>() where T : Object => (T)Engine.FindObjects(typeof(T)).FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => (T)(Object)Engine.components.FirstOrDefault(c => !c.destroyed && c is T && c.gameObject.activeInHierarchy);
     }
 
     // Instantiate: copies a GameObject hierarchy the way a prefab's serialized data would be copied.

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static bool QuitRequested;
         public static List<string> OpenedUrls = new List<string>();
-        public static TextWriter LogWriter = Console.Error;
         public static IEnumerable<GameObject> SceneObjects => Engine.objects.Where(g => !g.destroyed).ToArray();
 
         public static void Reset(string persistentDataPath)
@@ -25,17 +24,12 @@ namespace UnityEngine
             Time.frameCount = 0;
             Time.timeScale = 1;
             Input.Reset();
-            SetScreen(1080, 1920, 400);
+            Screen.width = 1080; Screen.height = 1920; Screen.dpi = 400;
             Directory.CreateDirectory(persistentDataPath);
             Application.persistentDataPath = persistentDataPath;
             PlayerPrefs.Load();
             QuitRequested = false;
             OpenedUrls.Clear();
-        }
-
-        public static void SetScreen(int width, int height, float dpi)
-        {
-            Screen.width = width; Screen.height = height; Screen.dpi = dpi;
         }
 
         public static void LoadScene(Action build) => Engine.LoadScene(build);

@@ -12,17 +12,16 @@ namespace UnityEngine
     public class Material : Object
     {
         [NonSerialized] Dictionary<string, object> values = new Dictionary<string, object>();
-        public Material(Shader shader) { this.shader = shader; }
         public Shader shader { get; set; }
         T Get<T>(string key, T fallback) => values.TryGetValue(key, out var v) ? (T)v : fallback;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => Get<Texture>("_MainTex", null); set => SetTexture("_MainTex", value); }
+        public Texture mainTexture { set => SetTexture("_MainTex", value); }
         public Color GetColor(string name) => Get(name, Color.white);
         public void SetColor(string name, Color value) => values[name] = value;
         public float GetFloat(string name) => Get(name, 0f);
         public void SetFloat(string name, float value) => values[name] = value;
         public void SetTexture(string name, Texture value) => values[name] = value;
-        public Vector2 GetTextureOffset(string name) => Get(name + "_ST.offset", Vector2.zero);
+        public Vector2 GetTextureOffset(string name) => Get(name + "_ST.offset", new Vector2(0, 0));
         public void SetTextureOffset(string name, Vector2 value) => values[name + "_ST.offset"] = value;
         public Vector2 GetTextureScale(string name) => Get(name + "_ST.scale", new Vector2(1, 1));
         public void SetTextureScale(string name, Vector2 value) => values[name + "_ST.scale"] = value;
@@ -39,12 +38,11 @@ namespace UnityEngine
     }
 
     public enum TextureFormat { ARGB32 = 5 }
-    public enum TextureWrapMode { Repeat, Clamp }
+    public enum TextureWrapMode { Clamp = 1 }
 
     public class Texture2D : Texture
     {
         [NonSerialized] Color32[] pixels;
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; pixels = new Color32[width * height]; }
         public int width { get; private set; }
         public int height { get; private set; }
@@ -73,11 +71,11 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        [SerializeField] Material[] m_Materials = { new Material((Shader)null) };
+        [SerializeField] Material[] m_Materials = { new Material() };
         public bool enabled { get; set; } = true;
         public Material material { get => m_Materials[0]; set => m_Materials[0] = value; }
-        public Material sharedMaterial { get => m_Materials[0]; set => m_Materials[0] = value; }
-        public Material[] materials { get => m_Materials; set => m_Materials = value; }
+        public Material sharedMaterial => m_Materials[0];
+        public Material[] materials => m_Materials;
     }
 
     public class MeshRenderer : Renderer { }

@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public byte[] bytes { get; internal set; }
+        internal byte[] bytes;
         public string text => new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
     }
 
@@ -26,7 +26,7 @@ namespace UnityEngine
         static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path, Type type)
+        internal static Object Load(string path, Type type)
         {
             path = path.Trim('/');
             if (registered.TryGetValue(path, out var a) && As(a, type) is Object r) return r;

@@ -1,11 +1,10 @@
 // Stands in for Unity: Transform and RectTransform (hierarchy and local/world placement).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] Transform _parent;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -14,19 +13,6 @@ namespace UnityEngine
         [SerializeField] Vector3 m_LocalScale = Vector3.one;
 
         public Transform parent { get => _parent; set => SetParent(value, true); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-        public Transform Find(string n)
-        {
-            var t = this;
-            foreach (var part in n.Split('/'))
-            {
-                t = t.children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -55,7 +41,7 @@ namespace UnityEngine
         public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Vector3 lossyScale => _parent == null ? m_LocalScale : Vector3.Scale(_parent.lossyScale, m_LocalScale);
-        public Quaternion rotation
+        internal Quaternion rotation
         {
             get => _parent == null ? m_LocalRotation : _parent.rotation * m_LocalRotation;
             set => m_LocalRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;

@@ -8,7 +8,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : MonoBehaviour
     {
-        static readonly Material defaultMaterial = new Material((Shader)null) { name = "Default UI Material" };
+        static readonly Material defaultMaterial = new Material { name = "Default UI Material" };
         [SerializeField] Color m_Color = Color.white;
         [SerializeField] Material m_Material;
         public Color color { get => m_Color; set => m_Color = value; }
@@ -16,20 +16,18 @@ namespace UnityEngine.UI
         public bool raycastTarget { get; set; } = true;
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] string m_Text = "";
         public string text { get => m_Text; set => m_Text = value ?? ""; }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
     }

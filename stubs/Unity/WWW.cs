@@ -7,12 +7,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient();
         volatile bool done;
         byte[] data = new byte[0];
-        string err;
 
         public WWW(string url) { Task.Run(() => Fetch(url)); }
 
@@ -25,17 +24,14 @@ namespace UnityEngine
                 {
                     using var r = await client.GetAsync(url);
                     data = await r.Content.ReadAsByteArrayAsync();
-                    if (!r.IsSuccessStatusCode) err = (int)r.StatusCode + " " + r.ReasonPhrase;
                 }
             }
-            catch (Exception e) { err = e.Message; }
+            catch { }
             done = true;
         }
 
         public bool isDone => done;
-        public string error => done ? err : null;
         public string text => done ? new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF') : "";
-        public Texture2D texture => new Texture2D(2, 2);
-        public override bool keepWaiting => !done;
+        public Texture2D texture => new Texture2D(2, 2, TextureFormat.ARGB32, false);
     }
 }
