@@ -39,7 +39,7 @@ public class SelectDayTime_Button : MonoBehaviour
     public void SetTemperatureForecastText() 
     {
         // This throws when the card is null, even though the icon lookup tolerates a null card.
-        var temp = WeatherCard.Temperature;
+        var temp = WeatherCard.GetTemperature();
         var sign = temp > 0 ? "+" : string.Empty;
         TemperatureText.text = string.Format("{0}{1}°",sign, temp);
     }

@@ -80,8 +80,20 @@ public class MainScreenTests
         play.Do("click MainTemperatureText");
         Assert.Equal((int)Math.Round(celsius * 1.8 + 32), int.Parse(play.Shown("MainTemperatureText").TrimEnd('°', 'F')));
         Assert.EndsWith("°F", play.Shown("MainTemperatureText"));
+        TimeButtonsShowTheirCards();
         play.Do("click MainTemperatureText");
         Assert.EndsWith("°C", play.Shown("MainTemperatureText"));
+        TimeButtonsShowTheirCards();
+
+        void TimeButtonsShowTheirCards()
+        {
+            for (int i = 1; i <= 4; i++)
+            {
+                string button = play.Shown("Time" + i + "Temperature").TrimEnd('°');
+                play.Do("click TimeButton" + i);
+                Assert.Equal(button, play.Shown("MainTemperatureText")[..^2]);
+            }
+        }
     }
 
     [Fact]
