@@ -1,6 +1,7 @@
 // Stands in for Unity: the player that hosts the scene. The console player and the tests drive the engine through it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine.EventSystems;
@@ -20,6 +21,8 @@ namespace UnityEngine
             foreach (var a in Resources.registered.Values) if (a is GameObject g) foreach (var x in Engine.Tree(g)) x.destroyed = true; else a.destroyed = true;
             Resources.registered.Clear();
             Resources.cache.Clear();
+            // Scripts run under the invariant culture; the system's language only picks the texts (Application.systemLanguage).
+            CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             Time.time = Time.deltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;

@@ -157,19 +157,25 @@ public class PopUpTests
     [Fact]
     public void TextsFollowARussianSystemLanguage()
     {
-        var culture = CultureInfo.CurrentUICulture;
-        CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+        var (culture, uiCulture) = (CultureInfo.CurrentCulture, CultureInfo.CurrentUICulture);
+        var russian = new CultureInfo("ru-RU");
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = russian;
         try
         {
             using var play = new Play();
             Assert.Equal("Выберите место", play.Shown("LocationNameText"));
             Assert.Equal("Версия 1.0", play.Shown("VersionText"));
+            Search(play, "Moscow");
+            Assert.True(play.RunUntil(() => play.Shown("LocationItem1Country") == "Russia, Moscow"));
+            play.Do("click LocationItem1");
+            Assert.True(play.RunUntil(() => play.Shown("CardTitle")?.EndsWith(", день") == true && play.Shown("FindLocationTitle") == null));
+            Assert.Contains(" " + russian.DateTimeFormat.MonthGenitiveNames[DateTime.Now.Month - 1] + ",", play.Shown("CardTitle"));
             play.Do("key Menu");
             Assert.Equal(("Давление", "Ночь - вечер"), (play.Shown("PressureLabel"), play.Shown("LayoutValue")));
         }
         finally
         {
-            CultureInfo.CurrentUICulture = culture;
+            (CultureInfo.CurrentCulture, CultureInfo.CurrentUICulture) = (culture, uiCulture);
         }
     }
 }
