@@ -94,14 +94,26 @@ public class WeatherManager : MonoSingleton<WeatherManager>
             {
                 weatherData.LocationData.Name = locationData.Name;
             }
-            CallbackToUpdateWeatherData(result, weatherData);
+            UpdateWeatherData(result, weatherData);
         });
+    }
+
+    /// <summary>
+    /// Takes a forecast found by device location, whose place becomes the saved one.
+    /// </summary>
+    public void CallbackToUpdateWeatherData(bool result, WeatherData weatherData)
+    {
+        if (result)
+        {
+            MonoSingleton<UserSettings>.Instance.SaveLocation(weatherData.LocationData);
+        }
+        UpdateWeatherData(result, weatherData);
     }
 
     /// <summary>
     /// A failed load keeps the current forecast; listeners hear the result either way.
     /// </summary>
-    public void CallbackToUpdateWeatherData(bool result, WeatherData weatherData)
+    private void UpdateWeatherData(bool result, WeatherData weatherData)
     {
         if (result)
         {

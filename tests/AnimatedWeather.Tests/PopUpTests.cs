@@ -74,6 +74,11 @@ public class PopUpTests
         {
             play.Do("click GPSButton");
             Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "Sydney"));
+            play.Do("click MainTemperatureText");
+            play.Restart();
+            Assert.True(play.RunUntil(() => Analytics.Flurry.LoggedEvents.Contains("event Forecast GPS download=Successful")));
+            Assert.Equal("Sydney", play.Shown("LocationNameText"));
+            Assert.EndsWith("°F", play.Shown("MainTemperatureText"));
         }
         finally
         {
