@@ -64,6 +64,7 @@ public class BackgroundTests
         var sun = UnityEngine.Object.FindObjectOfType<SunMoon>().SunCurveMover;
         Assert.Equal(0.5f, sun.CurrentDistanceRatio, 2);
         Assert.Equal(4f, GameObject.Find("Sun").transform.position.y, 1);
+        Assert.Equal(0f, Shown.GetComponentInChildren<Night_SkyLayer>().GetComponent<Image>().color.a, 2);
         Assert.Equal(10, Clouds.maxParticles);
     }
 
