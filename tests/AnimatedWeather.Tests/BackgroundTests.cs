@@ -79,6 +79,9 @@ public class BackgroundTests
         MonoSingleton<GlobalEventSystem>.Instance.CallOnDrag(0.5f);
         Assert.Equal(start.Item1 - 0.1f, far.localPosition.x, 3);
         Assert.Equal(start.Item2 - 0.3f, near.localPosition.x, 3);
+        play.Run(0.1f);
+        Assert.NotEqual(0f, Shown.CloudAttachedLayer.transform.position.x);
+        Assert.Equal(Shown.CloudAttachedLayer.transform.position.x, Clouds.transform.position.x, 3);
         MonoSingleton<GlobalEventSystem>.Instance.OnEndDrag_Call();
         Assert.Equal(start, (far.localPosition.x, near.localPosition.x));
     }
