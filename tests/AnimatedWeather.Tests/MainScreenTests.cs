@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -94,6 +95,19 @@ public class MainScreenTests
                 Assert.Equal(button, play.Shown("MainTemperatureText")[..^2]);
             }
         }
+    }
+
+    [Fact]
+    public void TapOnTheLandscapeHidesAndShowsThePanels()
+    {
+        using var play = Play.WithForecast();
+        var panels = new[] { "TopPanel", "DownPanel" }.Select(name => GameObject.Find(name).GetComponent<BaseDraggablePanel>()).ToArray();
+        play.Do("click ScreenGestureHandler");
+        play.Run(1);
+        Assert.All(panels, panel => Assert.InRange(((RectTransform)panel.transform).anchoredPosition.y - panel.MinPos, -1, 1));
+        play.Do("click ScreenGestureHandler");
+        play.Run(1);
+        Assert.All(panels, panel => Assert.InRange(((RectTransform)panel.transform).anchoredPosition.y - panel.DefaultPos, -1, 1));
     }
 
     [Fact]
