@@ -36,7 +36,7 @@ public static class Program
                 if (lines.TryTake(out var command))
                 {
                     var parts = command.Trim().Split(' ', 2);
-                    if (parts[0] == "wait" && parts.Length > 1) waitUntil = now + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                    if (parts[0] == "wait" && parts.Length > 1) waitUntil = now + double.Parse(parts[1]);
                     else if (parts[0] == "quit") break;
                     else if (parts[0].Length > 0) { var answer = session.Apply(command); if (answer != null) Console.WriteLine(answer); }
                 }

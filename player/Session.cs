@@ -69,7 +69,7 @@ public class Session
                 PlayerHost.Type(target, parts.Length > 2 ? parts[2] : string.Empty);
                 return null;
             case "swipe" when parts.Length > 1:
-                float widths = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                float widths = float.Parse(parts[1]);
                 PlayerHost.Drag(GameObject.Find(MainScene.GestureArea), new Vector2(widths * Screen.width, 0), 5);
                 return null;
             case "key" when parts.Length > 1 && Enum.TryParse(parts[1], out KeyCode key):

@@ -85,7 +85,7 @@ public class WeatherManager : MonoSingleton<WeatherManager>
     {
         if (locationData == null)
         {
-            CallbackToUpdateWeatherData(false, null);
+            UpdateWeatherData(false, null);
             return;
         }
         MonoSingleton<ProviderManager>.Instance.GetWeatherForecastByCoordinates(locationData, (result, weatherData) =>

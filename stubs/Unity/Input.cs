@@ -1,7 +1,6 @@
 // Stands in for Unity: Input (keys pressed by the host, mouse, the device's location service).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -39,8 +38,8 @@ namespace UnityEngine
         static float[] Fix()
         {
             var s = Environment.GetEnvironmentVariable("AW_DEVICE_LOCATION")?.Split(',');
-            if (s == null || s.Length != 2 || !float.TryParse(s[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var la)
-                || !float.TryParse(s[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lo)) return null;
+            if (s == null || s.Length != 2 || !float.TryParse(s[0], out var la)
+                || !float.TryParse(s[1], out var lo)) return null;
             return new[] { la, lo };
         }
         public bool isEnabledByUser => Fix() != null;
