@@ -26,8 +26,11 @@ public class MainScreenTests
         Assert.Matches(@"^0\d:\d\d\n1\d:\d\d$", play.Shown("SunsetSunriseText"));
         Assert.Matches(@"^\d+%$", play.Shown("HumidityText"));
         Assert.Equal("less minute", play.Shown("LastUpdateDate"));
-        Assert.StartsWith("Today " + DateTime.Now.ToString("dd"), play.Shown("CardTitle"));
-        Assert.Equal(DateTime.Now.ToString("dddd"), play.Shown("Day1Name"));
+        // From 21:00 the forecast's first slot is dropped and its first day is tomorrow.
+        var first = Weather.CurrentWeatherData.WeatherDaysList[0].DayDate;
+        Assert.Equal(Weather.CurrentWeatherData.UpdateTime.AddHours(3).Date, first.Date);
+        Assert.StartsWith((first.Date == DateTime.Today ? "Today " : "Tomorrow ") + first.ToString("dd"), play.Shown("CardTitle"));
+        Assert.Equal(first.ToString("dddd"), play.Shown("Day1Name"));
         Assert.NotEmpty(play.Shown("DescriptionText"));
         Assert.NotEmpty(play.Shown("Time1Temperature"));
         Assert.Null(GameObject.Find("Preloader"));
@@ -51,7 +54,9 @@ public class MainScreenTests
         using var play = Play.WithForecast();
         play.Do("click DayButton2");
         Assert.Equal(1, Weather.CurrentWeatherDayIndex());
-        Assert.StartsWith("Tomorrow", play.Shown("CardTitle"));
+        // A day after tomorrow has no word before its date.
+        var second = Weather.CurrentWeatherData.WeatherDaysList[1].DayDate;
+        Assert.StartsWith((second.Date == DateTime.Today.AddDays(1) ? "Tomorrow " : " ") + second.ToString("dd"), play.Shown("CardTitle"));
         Assert.Equal("Buy", play.Shown("Day4Name"));
         play.Do("click DayButton4");
         Assert.Equal(1, Weather.CurrentWeatherDayIndex());

@@ -33,9 +33,10 @@ public class PopUpTests
     {
         using var play = new Play();
         Search(play, "Lon");
-        Assert.True(play.RunUntil(() => play.Shown("LocationItem2Country") == "Canada, Ontario"));
+        // Each item's region comes with its own reply, in any order.
+        Assert.True(play.RunUntil(() => play.Shown("LocationItem1Country") == "United Kingdom, England" && play.Shown("LocationItem2Country") == "Canada, Ontario"));
         Assert.Equal("Found 3 locations", play.Shown("FindLocationResult"));
-        Assert.Equal(("London", "United Kingdom, England"), (play.Shown("LocationItem1Name"), play.Shown("LocationItem1Country")));
+        Assert.Equal("London", play.Shown("LocationItem1Name"));
         play.Do("click LocationItem2");
         Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "London" && play.Shown("FindLocationTitle") == null));
         Assert.Equal(42.98f, MonoSingleton<WeatherManager>.Instance.CurrentWeatherData.LocationData.Latitude, 1);
@@ -173,8 +174,9 @@ public class PopUpTests
             Search(play, "Moscow");
             Assert.True(play.RunUntil(() => play.Shown("LocationItem1Country") == "Russia, Moscow"));
             play.Do("click LocationItem1");
-            Assert.True(play.RunUntil(() => play.Shown("CardTitle")?.EndsWith(", день") == true && play.Shown("FindLocationTitle") == null));
-            Assert.Contains(" " + russian.DateTimeFormat.MonthGenitiveNames[DateTime.Now.Month - 1] + ",", play.Shown("CardTitle"));
+            Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "Moscow" && play.Shown("FindLocationTitle") == null));
+            var card = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
+            Assert.EndsWith(" " + russian.DateTimeFormat.MonthGenitiveNames[card.Date.Month - 1] + ", " + new[] { "утро", "день", "вечер", "ночь" }[(int)card.DayTime], play.Shown("CardTitle"));
             play.Do("key Menu");
             Assert.Equal(("Давление", "Ночь - вечер"), (play.Shown("PressureLabel"), play.Shown("LayoutValue")));
         }
