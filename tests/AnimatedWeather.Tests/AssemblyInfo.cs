@@ -23,7 +23,7 @@ internal static class DeviceOnUtc
     {
         // Changing the native environment races with threads that read it, so a machine already
         // on UTC keeps it untouched.
-        if (TimeZoneInfo.Local.BaseUtcOffset == TimeSpan.Zero && !TimeZoneInfo.Local.SupportsDaylightSavingTime)
+        if (TimeZoneInfo.Local.HasSameRules(TimeZoneInfo.Utc))
         {
             return;
         }
