@@ -14,7 +14,7 @@ public class AllignX : MonoBehaviour
         {
             transform.position = new Vector3(transform.position.x + viewW, transform.position.y, transform.position.z);
         }
-        if (transform.position.x > 0)
+        else if (transform.position.x > 0)
         {
             transform.position = new Vector3(transform.position.x - viewW, transform.position.y, transform.position.z);
         }

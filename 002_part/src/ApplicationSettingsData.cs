@@ -10,6 +10,7 @@ public class ApplicationSettingsData : ScriptableObject
     public List<ParallaxBackground> Backgrounds;
     public UILayout DefaultLayout;
     public List<UILayout> Layouts;
+    public string FeedbackMailPassword;
     /// <summary>
     /// Unity applies this initializer only to newly created assets; existing assets keep their
     /// saved value.

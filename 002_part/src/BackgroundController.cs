@@ -35,10 +35,6 @@ public class BackgroundController : MonoSingleton<BackgroundController>
         }
         ParallaxBackground = Instantiate(background);
         ParallaxBackground.transform.SetParent(transform, false);
-        foreach (CloudController cloud in ParallaxBackground.PrecipirationControllers.OfType<CloudController>())
-        {
-            cloud.FollowToBackgroundLayer();
-        }
         UpdateWeatherCard();
     }
 

@@ -56,7 +56,8 @@ public class BaseDraggablePanel : MonoBehaviour, IBeginDragHandler, IDragHandler
 
 	public void OnEndDrag(PointerEventData eventData)
 	{
-		// On release, the panel eases back to DefaultPos.
+		// On release, the panel eases back to DefaultPos; an earlier ease is stopped first.
+		StopAllCoroutines();
 		StartCoroutine(_panelMover.MoveObjectToDefalutValue());
 	}
 
@@ -82,6 +83,7 @@ public class BaseDraggablePanel : MonoBehaviour, IBeginDragHandler, IDragHandler
 	public void HidePanel()
 	{
 		isShow = false;
+		StopAllCoroutines();
 		StartCoroutine(_panelMover.MoveObjectToMinValue());
 	}
 
@@ -94,8 +96,8 @@ public class BaseDraggablePanel : MonoBehaviour, IBeginDragHandler, IDragHandler
 }
 
 /// <summary>
-/// Holds the limits for one panel. MoveToPosition moves only y by a 10 × deltaTime fraction of the
-/// remaining gap each frame; at 60 fps that is about a sixth.
+/// Holds the limits for one panel. MoveToPosition moves y (x for the x-axis mover) by a
+/// 10 × deltaTime fraction of the remaining gap each frame; at 60 fps that is about a sixth.
 /// </summary>
 public abstract class BasePanelMover
 {
@@ -115,7 +117,7 @@ public abstract class BasePanelMover
 		MinPosition = minPosition;
 	}
 
-	public void MoveToPosition(float position)
+	public virtual void MoveToPosition(float position)
 	{
 		Vector2 newPosition = PanelTransform.anchoredPosition;
 		newPosition.y = Mathf.Lerp(PanelTransform.anchoredPosition.y, position, SmoothSpeed * Time.deltaTime);
@@ -195,6 +197,13 @@ public class PanelXAxisMover : BasePanelMover
 	{
 	}
 
+	public override void MoveToPosition(float position)
+	{
+		Vector2 newPosition = PanelTransform.anchoredPosition;
+		newPosition.x = Mathf.Lerp(PanelTransform.anchoredPosition.x, position, SmoothSpeed * Time.deltaTime);
+		PanelTransform.anchoredPosition = newPosition;
+	}
+
 	public override void DragPanelToMaxValue(Vector2 deltaMove)
 	{
 	}
@@ -202,7 +211,7 @@ public class PanelXAxisMover : BasePanelMover
 	public override IEnumerator MoveObjectToDefalutValue()
 	{
 		float newposition = DefaultPosition;
-		while (PanelTransform.position.y - DefaultPosition < 2.0f)
+		while (Mathf.Abs(PanelTransform.anchoredPosition.x - DefaultPosition) > 1.0f)
 		{
 			MoveToPosition(newposition);
 			yield return new WaitForEndOfFrame();

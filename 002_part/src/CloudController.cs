@@ -30,7 +30,7 @@ public class CloudController : PrecipirationController
     {
         // This is the shared material, so tint changes show on every renderer that uses it.
         _particleSystemMaterial = _cloudParticleSystem.GetComponent<Renderer>().sharedMaterial;
-        FollowCoroutine();
+        FollowToBackgroundLayer();
     }
 
     public override void UpdateController(WeatherCard weatherCard)
@@ -104,6 +104,8 @@ public class CloudController : PrecipirationController
     IEnumerator FollowCoroutine()
     {
         Vector3 lastPos = Vector3.zero;
+        // Started from Awake, while the background that holds this cloud is still being shown.
+        yield return new WaitForEndOfFrame();
         while (true)
         {
          var pos= MonoSingleton<BackgroundController>.Instance.ParallaxBackground.CloudAttachedLayer.transform.position;

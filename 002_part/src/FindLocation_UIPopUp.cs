@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -257,9 +258,9 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 		for (int i = 0; (it < locationItemsPool.Count) && (i < FavouriteList.Count); it++, i++)
 		{
 			LocationItem locationItem;
-			// Relies on LocationData.Equals to match a result with a saved favourite; every pool
-			// item needs a non-null LocationData here.
-			var findItem = locationItemsPool.Find(c => c.LocationData.Equals(FavouriteList[i]));
+			// Relies on LocationData.Equals to match a result of this pass with a saved favourite;
+			// items left from an earlier, longer list are not matched, as their slots may be reused.
+			var findItem = UpdatedItems.Find(c => c.LocationData.Equals(FavouriteList[i]));
 			
 			if (findItem != null)
 			{
@@ -267,6 +268,8 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 				findItem.SetFavourite(true);
 
 				UpdatedItems.Add(findItem);
+				// The favourite is shown in its result's item, so it takes no slot of its own.
+				it--;
 			}
 			else 
 			{
@@ -305,8 +308,9 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 	/// </summary>
 	public IEnumerator LoadRegion(LocationItem data)
 	{
-		string lat = "?lat=" + data.LocationData.Latitude;
-		string lon = "&lng=" + data.LocationData.Longitude;
+		LocationData location = data.LocationData;
+		string lat = "?lat=" + data.LocationData.Latitude.ToString(CultureInfo.InvariantCulture);
+		string lon = "&lng=" + data.LocationData.Longitude.ToString(CultureInfo.InvariantCulture);
 
 		string url_link = "http://api.geonames.org/findNearbyJSON" + lat + lon + "&username=YOUR_GEONAMES_USERNAME";
 
@@ -323,7 +327,9 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 				// An empty "geonames" array throws here and is logged as a failed lookup.
 				JSONObject first = (JSONObject)numbers.get(0);
 
-				data.SetCountryName(data.LocationData.Country + ", " + first.get("adminName1"));
+				// A later fill may have given the item another location meanwhile.
+				if (data.LocationData == location)
+					data.SetCountryName(location.Country + ", " + first.get("adminName1"));
 
 				Analytics.MonoSingleton<Flurry>.Instance.LogEvent("event", new Dictionary<string, string>(){
 					{ "Geonames" , "Successful" },

@@ -44,8 +44,8 @@ public class Flash : MonoBehaviour {
 	}
 
 	private void generateNewFlash(){
-		// The int overload excludes the max, so indexes run 0 to Length-2.
-		_curFlash = Random.Range (0, _flash.Length-1);
+		// The int overload excludes the max, so indexes run 0 to Length-1.
+		_curFlash = Random.Range (0, _flash.Length);
 		_curPosition.x = Random.Range (_positions.x, _positions.x + _positions.width);
 		_curPosition.y = Random.Range (_positions.y, _positions.y + _positions.height);
 		_curPosition.z = 0;

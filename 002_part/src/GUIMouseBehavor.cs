@@ -34,7 +34,7 @@ public class GUIMouseBehavor : IScreenResize {
 	
 	public void UpdateGUI() {
 		foreach(GUIMouseBehavor element in elements){
-			if(element.gameObject.activeSelf && element.enabled){
+			if(element != null && element.gameObject.activeSelf && element.enabled){
 				element.UpdateGUI();
 			}
 		}

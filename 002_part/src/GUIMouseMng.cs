@@ -88,7 +88,8 @@ public class GUIMouseMng : MonoBehaviour
 		{
 			foreach(GUIMouseBehavor obj in _elements)
 			{
-				obj.drawElements(drawEvent);
+				if(obj != null)
+					obj.drawElements(drawEvent);
 			}
 			
 		}

@@ -29,12 +29,14 @@ public class HidePreviousLayer_Image : MonoBehaviour
 	public IEnumerator FadeImage(float alphaValue)
 	{
 		var startColor = HideImage.color;
+		var startTime = Time.time;
 
-		// Ends within 0.01 of the target alpha; only alpha changes, and RGB is kept.
+		// Fades over one second and ends within 0.01 of the target alpha; only alpha changes, and
+		// RGB is kept.
 		while (Math.Abs(HideImage.color.a - alphaValue) > 0.01f)
 		{
 			var color = HideImage.color;
-			HideImage.color = Color.Lerp(startColor, new Color(color.r, color.g, color.b, alphaValue), Time.time);
+			HideImage.color = Color.Lerp(startColor, new Color(color.r, color.g, color.b, alphaValue), Time.time - startTime);
 			yield return new WaitForEndOfFrame();
 		}
 	}

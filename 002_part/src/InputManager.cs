@@ -43,12 +43,14 @@ public class InputManager : MonoSingleton<InputManager>
         {
             _currentKeyMappingDictionary.Add(KeyCode.Escape,   new UnityEvent());
             _currentKeyMappingDictionary.Add(KeyCode.Menu,     new UnityEvent());
+            _currentKeyMappingDictionary.Add(KeyCode.Return,   new UnityEvent());
+            _currentKeyMappingDictionary.Add(KeyCode.KeypadEnter, new UnityEvent());
         }
     }
 
     /// <summary>
-    /// Attaches only to keys already in the map (Escape and Menu). For any other key the call is
-    /// ignored without an error.
+    /// Attaches only to keys already in the map (Escape, Menu and both Enter keys). For any other
+    /// key the call is ignored without an error.
     /// </summary>
     public void AddListener(KeyCode key, UnityAction action)
     {

@@ -45,7 +45,7 @@ public class LightningMng : MonoBehaviour {
 		tmpDelay=Random.Range(_delay.x,_delay.y);
 		tmpLennght=Random.Range(_lenght.x,_lenght.y);
 		
-		_lightningPlane.renderer.material.mainTexture=_lightnings[Random.Range(0,_lightnings.Length-1)];
+		_lightningPlane.renderer.material.mainTexture=_lightnings[Random.Range(0,_lightnings.Length)];
 		
 		
 		// The same value is used for x and y so the bolt texture is never stretched.

@@ -18,7 +18,7 @@ public class LocalizationNode : MonoBehaviour
 
     public void UpdateLocalizationNode(string key)
     {
-        Text.text = MonoSingleton<LocalizationWeather>.Instance.GetTextByString(localizationKey);
+        Text.text = MonoSingleton<LocalizationWeather>.Instance.GetTextByString(key);
     }
 
     /// <summary>

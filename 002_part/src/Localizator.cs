@@ -63,7 +63,8 @@ public class Localizator : MonoBehaviour {
                 if (addNew)
                     defaultTable.Add(key, val);
                 else
-                    localTable.Add(key, val);
+                    // A reload replaces the values of keys loaded before.
+                    localTable[key] = val;
             }
         }
     }

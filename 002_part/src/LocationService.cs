@@ -35,12 +35,14 @@ public class LocationService : MonoSingleton<LocationService>
         {
             Debug.Log("Timed out");
             if (callback != null) callback("SERVICE_TIMEOUT");
+            Input.location.Stop();
             yield break;
         }
         if (Input.location.status == LocationServiceStatus.Failed)
         {
             Debug.Log("Unable to determine device location");
             if (callback != null) callback("LOCATION_NOTFOUND");
+            Input.location.Stop();
             yield break;
         }
         else

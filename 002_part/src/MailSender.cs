@@ -15,19 +15,19 @@ public static class MailSender
 
 	/// <summary>
 	/// The same address is used as sender, recipient and SMTP login, so feedback arrives in the
-	/// sending mailbox.
+	/// sending mailbox. The login's password comes from the application settings.
 	/// </summary>
 	private static void SendMail(string mailTitle, string mailBody, string mail)
 	{
-		var message = new MailMessage { From = new MailAddress(mail) };
+		using var message = new MailMessage { From = new MailAddress(mail) };
 		message.To.Add(mail);
 		message.Subject = mailTitle;
 		message.Body = mailBody;
 
-		var smtpClient = new SmtpClient("smtp.inbox.ru")
+		using var smtpClient = new SmtpClient("smtp.inbox.ru")
 		{
 			Port = 587,
-			Credentials = new NetworkCredential(mail, "SMTP_PASSWORD_PLACEHOLDER"),
+			Credentials = new NetworkCredential(mail, ApplicationSettings.Settings.FeedbackMailPassword),
 			EnableSsl = true
 		};
 		// Sends synchronously and blocks the caller until the server answers; failures throw to

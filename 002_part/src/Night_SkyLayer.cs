@@ -33,7 +33,11 @@ public class Night_SkyLayer : BackgroundSkyLayer
 		StopAllCoroutines();
 		StartCoroutine(LerpStarBackground());
 
-		NightStarsSprite.enabled = IsStarNight;
+		// Stars that go stay shown until their fade-out ends.
+		if (IsStarNight)
+		{
+			NightStarsSprite.enabled = true;
+		}
 	}
 
 	/// <summary>
@@ -54,6 +58,7 @@ public class Night_SkyLayer : BackgroundSkyLayer
 			NightStarsSprite.color = newColor;
 			yield return new WaitForEndOfFrame();
 		} while (Math.Abs(NightStarsSprite.color.a - newColorAlphaValue) > 0.01f);
+		NightStarsSprite.enabled = IsStarNight;
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -20,7 +21,7 @@ public class OpenProvider : IWeatherProvider {
 		try{
 			searchStatus = 0;
 			_cityList = new List<CityInfo>();
-			string url = "http://api.openweathermap.org/data/2.5/find?q=" + cityName + "&units=metric&mode=xml" + "&lang=" + getLanguageLeters();
+			string url = "http://api.openweathermap.org/data/2.5/find?q=" + Uri.EscapeDataString(cityName) + "&units=metric&mode=xml" + "&lang=" + getLanguageLeters();
 			string rezulStr = WebMng.GetData(url, 15000);
 			// Any response that contains "error" in any case counts as a failure, even inside a
 			// city name.
@@ -42,8 +43,8 @@ public class OpenProvider : IWeatherProvider {
 				info.CityName = lList.Item(i).Attributes.GetNamedItem("name").Value;
 				info.CityID = lList.Item(i).Attributes.GetNamedItem("id").Value;
 				info.CountryName = lCountryList.Item(i).FirstChild.Value;
-				info.latitude = float.Parse(lCoordList.Item(i).Attributes.GetNamedItem("lat").Value);
-				info.longitude = float.Parse(lCoordList.Item(i).Attributes.GetNamedItem("lon").Value);
+				info.latitude = float.Parse(lCoordList.Item(i).Attributes.GetNamedItem("lat").Value, CultureInfo.InvariantCulture);
+				info.longitude = float.Parse(lCoordList.Item(i).Attributes.GetNamedItem("lon").Value, CultureInfo.InvariantCulture);
 				
 				_cityList.Add(info);
 			}
@@ -82,7 +83,7 @@ public class OpenProvider : IWeatherProvider {
 		string rowDate = hourForecast.Attributes.GetNamedItem("from").Value;
 		// Rewrites the ISO "T" and "-" separators before parsing, then shifts the time by info.UTC
 		// hours.
-		DateTime frcstDate = DateTime.Parse(rowDate.Replace('T', ' ').Replace('-', '/'));
+		DateTime frcstDate = DateTime.Parse(rowDate.Replace('T', ' ').Replace('-', '/'), CultureInfo.InvariantCulture);
 		
 		frcstDate = frcstDate.AddHours(info.UTC);
 		
@@ -108,7 +109,7 @@ public class OpenProvider : IWeatherProvider {
 					continue;
 				}
 				bool isRain = curNode.Attributes.GetNamedItem("type").Value.Contains("rain");
-				float val = float.Parse(curNode.Attributes.GetNamedItem("value").Value);
+				float val = float.Parse(curNode.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture);
 				if(isRain){
 					card.precipitationType = PrecipitationType.rain_low;
 					// Thresholds are in the feed's unit. Rain above 10 is medium and above 20 is
@@ -132,21 +133,21 @@ public class OpenProvider : IWeatherProvider {
 			}
 			if(curName.CompareTo("windSpeed") == 0){
 				// Converts m/s to km/h. For example, 5 m/s becomes 18 km/h.
-				card.setWindInKmh(3.6f * float.Parse(curNode.Attributes.GetNamedItem("mps").Value));
+				card.setWindInKmh(3.6f * float.Parse(curNode.Attributes.GetNamedItem("mps").Value, CultureInfo.InvariantCulture));
 			}
 			if(curName.CompareTo("temperature") == 0){
-				card.setTempercheC((int)Math.Round(float.Parse(curNode.Attributes.GetNamedItem("value").Value)));
+				card.setTempercheC((int)Math.Round(float.Parse(curNode.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture)));
 			}
 			if(curName.CompareTo("pressure") == 0){
-				card.setPressureIn_hPa(float.Parse(curNode.Attributes.GetNamedItem("value").Value));
+				card.setPressureIn_hPa(float.Parse(curNode.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture));
 			}
 			if(curName.CompareTo("humidity") == 0){
-				card.humidity = (int)Math.Round(float.Parse(curNode.Attributes.GetNamedItem("value").Value));
+				card.humidity = (int)Math.Round(float.Parse(curNode.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture));
 			}
 			if(curName.CompareTo("clouds") == 0){
 				// Cloud cover is a percentage: 0 is none, 1 to 30 light, 31 to 75 medium, and
 				// above 75 storm.
-				float val = float.Parse(curNode.Attributes.GetNamedItem("all").Value);
+				float val = float.Parse(curNode.Attributes.GetNamedItem("all").Value, CultureInfo.InvariantCulture);
 				card.cloudType = CloudType.no_cloud;
 				if(val > 0){
 					card.cloudType = CloudType.light;
@@ -178,14 +179,14 @@ public class OpenProvider : IWeatherProvider {
 					citySubString = "?id=" + info.CityID;
 				}else{
 					if(info.isLocationDefine()){
-						citySubString = "?lat=" + info.latitude + "&lon=" + info.longitude;
+						citySubString = "?lat=" + info.latitude.ToString(CultureInfo.InvariantCulture) + "&lon=" + info.longitude.ToString(CultureInfo.InvariantCulture);
 					}else{
 						loadEvent(null);
 						break;
 					}
 				}
 				
-				string url = "http://api.openweathermap.org/data/2.5/forecast" + citySubString + "&mode=xml&units=metric&cnt=6&lang=" + getLanguageLeters();
+				string url = "http://api.openweathermap.org/data/2.5/forecast" + citySubString + "&mode=xml&units=metric&cnt=40&lang=" + getLanguageLeters();
 
 				string rezulStr = WebMng.GetData(url, 15000);
 				if(rezulStr == null){
@@ -215,12 +216,12 @@ public class OpenProvider : IWeatherProvider {
 				
 				// The first location node carries the name. The second carries the coordinates.
 				locationNode = xml.GetElementsByTagName("location").Item(1);
-				info.longitude = float.Parse(locationNode.Attributes.GetNamedItem("longitude").Value);
-				info.latitude = float.Parse(locationNode.Attributes.GetNamedItem("latitude").Value);
+				info.longitude = float.Parse(locationNode.Attributes.GetNamedItem("longitude").Value, CultureInfo.InvariantCulture);
+				info.latitude = float.Parse(locationNode.Attributes.GetNamedItem("latitude").Value, CultureInfo.InvariantCulture);
 				
-				// The device's offset from UTC in whole hours, for example +3. Forecast times are
+				// The device's offset from UTC in hours, for example +3 or -3.5. Forecast times are
 				// shifted by this value.
-				float UTCDiff = (-DateTime.UtcNow.Ticks + DateTime.Now.Ticks)/10000000L/60L/60L;
+				float UTCDiff = (float)TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalHours;
 				info.UTC = UTCDiff;		
 				
 				

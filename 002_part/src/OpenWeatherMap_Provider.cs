@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using UnityEngine;
@@ -20,7 +21,7 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
         // The pro or free key is chosen from the license at request time.
         string dev_id = "&APPID=" + (MonoSingleton<LicenseManager>.Instance.IsPro? "OPENWEATHERMAP_PRO_APPID": "OPENWEATHERMAP_FREE_APPID");
         var parsedLocationName = this.ParseLocationNameForFind(LocationName);
-        string url_link  ="http://api.openweathermap.org/data/2.5/find?q=" +parsedLocationName+ "&units=metric&mode=xml&lang=en" + dev_id;
+        string url_link  ="http://api.openweathermap.org/data/2.5/find?q=" +Uri.EscapeDataString(parsedLocationName)+ "&units=metric&mode=xml&lang=en" + dev_id;
         var xmlWWW = new WWW(url_link);
         yield return xmlWWW;
 
@@ -42,7 +43,7 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
             else
             {
                 Analytics.MonoSingleton<Analytics.Flurry>.Instance.LogEvent("FindCityExcption: by string ",
-                    new Dictionary<string, string> { { text, "Environment.StackTrace" } });
+                    new Dictionary<string, string> { { "Reply", text }, { "StackTrace", Environment.StackTrace } });
                 Analytics.MonoSingleton<Analytics.Flurry>.Instance.LogEvent("event",
                     new Dictionary<string, string> { { "City string find", "Failed" } });
             }
@@ -66,9 +67,9 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
                 continue;
             info.Country = country.Item(i).FirstChild.Value;
             info.Country = CountryNamer.TryGetData(info.Country);
-            // float.Parse uses the current culture; the reply uses '.' as the decimal separator.
-            info.Latitude = float.Parse(coord.Item(i).Attributes.GetNamedItem("lat").Value);
-            info.Longitude = float.Parse(coord.Item(i).Attributes.GetNamedItem("lon").Value);
+            // The reply uses '.' as the decimal separator, whatever the device's culture.
+            info.Latitude = float.Parse(coord.Item(i).Attributes.GetNamedItem("lat").Value, CultureInfo.InvariantCulture);
+            info.Longitude = float.Parse(coord.Item(i).Attributes.GetNamedItem("lon").Value, CultureInfo.InvariantCulture);
             locationList.Add(info);
         }
         LogCollector.LogMessage("CityList by string " + LocationName + " sucessfull loaded");
@@ -102,8 +103,8 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 
 	public override IEnumerator GetWeatherForecastByCorrditanes(float latitude, float longitude ,UnityEngine.Events.UnityAction<bool, WeatherData> resultAction)
 	{
-		string lat = "?lat=" + latitude;
-		string lon = "&lon=" + longitude;
+		string lat = "?lat=" + latitude.ToString(CultureInfo.InvariantCulture);
+		string lon = "&lon=" + longitude.ToString(CultureInfo.InvariantCulture);
 		string dev_id = "&APPID=" +(MonoSingleton<LicenseManager>.Instance.IsPro  ? "OPENWEATHERMAP_PRO_APPID": "OPENWEATHERMAP_FREE_APPID");
 		// Up to 45 three-hourly slots are requested; the loop below reads every other slot, i.e.
 		// six-hour steps.
@@ -141,9 +142,8 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 		    XmlNode locationDataXML = xmlDocument.GetElementsByTagName("location")[0];
 		    locationData = ParseLocationDataXML(locationDataXML);
 		    var utcNow = DateTime.UtcNow;
-		    // Offset of the device clock from UTC in whole hours, e.g. UTC+3 gives 3; half-hour
-		    // zones are truncated by the integer division.
-		    float offsetFromUtc = (DateTime.Now.Ticks - utcNow.Ticks)/TimeSpan.TicksPerSecond/60/60;
+		    // Offset of the device clock from UTC in hours, e.g. UTC+3 gives 3 and UTC-3:30 gives -3.5.
+		    float offsetFromUtc = (float)TimeZoneInfo.Local.GetUtcOffset(utcNow).TotalHours;
 		    locationData.UTC = offsetFromUtc;
 
 			WeatherData weatherData = new WeatherData(locationData);
@@ -231,8 +231,8 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 				case "timezone":
 					break;
 				case "location":
-					locationData.Latitude = float.Parse(child.Attributes.GetNamedItem("latitude").Value);
-					locationData.Longitude = float.Parse(child.Attributes.GetNamedItem("longitude").Value);
+					locationData.Latitude = float.Parse(child.Attributes.GetNamedItem("latitude").Value, CultureInfo.InvariantCulture);
+					locationData.Longitude = float.Parse(child.Attributes.GetNamedItem("longitude").Value, CultureInfo.InvariantCulture);
 					break;
 			}
 		}
@@ -397,19 +397,19 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 					break;
 				case "windSpeed":
 					// Metres per second times 3.6 gives km/h, e.g. 5 m/s becomes 18 km/h.
-					float windSpeed = 3.6f * float.Parse(nodeChild.Attributes.GetNamedItem("mps").Value);
+					float windSpeed = 3.6f * float.Parse(nodeChild.Attributes.GetNamedItem("mps").Value, CultureInfo.InvariantCulture);
 					weatherCard.WindSpeed = windSpeed;
 					break;
 				case "temperature":
-					int temperature = (int) Math.Round(float.Parse(nodeChild.Attributes.GetNamedItem("value").Value));
+					int temperature = (int) Math.Round(float.Parse(nodeChild.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture));
 					weatherCard.Temperature = temperature;
 					break;
 				case "pressure":
-					float pressure = float.Parse(nodeChild.Attributes.GetNamedItem("value").Value);
+					float pressure = float.Parse(nodeChild.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture);
 					weatherCard.Pressure = Mathf.Round(pressure);
 					break;
 				case "humidity":
-					int humidity = (int) Math.Round(float.Parse(nodeChild.Attributes.GetNamedItem("value").Value));
+					int humidity = (int) Math.Round(float.Parse(nodeChild.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture));
 					weatherCard.Humidity = humidity;
 					break;
 				case "clouds":
@@ -421,7 +421,7 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 					// card keeps its default type.
 					if (nodeChild.Attributes.Count == 0)
 						break;
-					float precVal = float.Parse(nodeChild.Attributes.GetNamedItem("value").Value);
+					float precVal = float.Parse(nodeChild.Attributes.GetNamedItem("value").Value, CultureInfo.InvariantCulture);
                     PrecipitationType precipitationType = PrecipitationType.None;
 					if (nodeChild.Attributes.GetNamedItem("type").Value.Contains("rain"))
 					{

@@ -39,11 +39,11 @@ public class ParallaxLayer : MonoBehaviour
     /// </summary>
     public float GetColorPower()
     {
-        return spriteMaterial.GetFloat("_Light");
+        return spriteMaterial.GetFloat("_ColorPower");
     }
 
     public float GetLightPower()
     {
-        return spriteMaterial.GetFloat("_ColorPower");
+        return spriteMaterial.GetFloat("_Light");
     }
 }

@@ -15,11 +15,11 @@ public class ParentUnmover : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        // Acts only on frames where the parent has moved; the cached position is then refreshed
-        // for the next comparison.
+        // Acts only on frames where the parent has moved: the child is shifted back by the
+        // parent's movement, and the cached position is refreshed for the next comparison.
         if (ParentTransform.position != CachedParentPos)
         {
-            transform.position = ParentTransform.position - CachedParentPos;
+            transform.position -= ParentTransform.position - CachedParentPos;
             CachedParentPos = ParentTransform.position;
         }
     }

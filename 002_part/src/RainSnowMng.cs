@@ -74,7 +74,7 @@ public class RainSnowMng : MonoBehaviour {
     {
 				// Fog is the larger of rain*0.5 and snow*0.3. It is only recomputed on frames
 				// where an intensity is still changing.
-				float fogTarget = 0.0f;
+				float fogTarget = _currentRain*0.5f;
 				
 				bool changed=false;
 				
@@ -98,7 +98,7 @@ public class RainSnowMng : MonoBehaviour {
 					
 						_rainShadow=_currentRain*_shadowPower;
 						
-						fogTarget=_currentRain*0.5f;
+						fogTarget=Mathf.Max(_currentRain*0.5f, _currentSnow*0.3f);
  				}
 				
 				if(_currentSnow!=_targetSnow)

@@ -16,15 +16,18 @@ public class ScreenMng : MonoBehaviour
 
     public GUISkin[] _skin;
 
+    // The skins are shared assets, so they are scaled once however often the scene loads.
+    private static bool _skinsScaled;
+
     // Use this for initialization
     void Start()
     {
-        if (_skin != null)
+        if (_skin != null && !_skinsScaled)
         {
+            _skinsScaled = true;
             foreach (var item in _skin)
             {
-                // Sizes are multiplied in place and truncated (13 * 1.5 gives 19), so each run
-                // scales them again.
+                // Sizes are multiplied in place and truncated (13 * 1.5 gives 19).
                 item.button.fontSize = (int)(item.button.fontSize * GetDPI());
                 item.window.fontSize = (int)(item.window.fontSize * GetDPI());
                 item.textField.fontSize = (int)(item.textField.fontSize * GetDPI());

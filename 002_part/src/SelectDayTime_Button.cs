@@ -38,7 +38,12 @@ public class SelectDayTime_Button : MonoBehaviour
     /// </summary>
     public void SetTemperatureForecastText() 
     {
-        // This throws when the card is null, even though the icon lookup tolerates a null card.
+        // A missing card shows the localized "NA" text, as the icon lookup shows its N/A icon.
+        if (WeatherCard == null)
+        {
+            TemperatureText.text = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("NA");
+            return;
+        }
         var temp = WeatherCard.GetTemperature();
         var sign = temp > 0 ? "+" : string.Empty;
         TemperatureText.text = string.Format("{0}{1}°",sign, temp);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 public class SelectDayTime_UIPanel : BaseUpdatableUI {
     public List<SelectDayTime_Button> selectQuarterButtons;
@@ -15,14 +16,14 @@ public class SelectDayTime_UIPanel : BaseUpdatableUI {
         var weatherDay = WeatherManager.Instance.CurrentWeatherDay;
         var weatherDayIndex = weatherDaysList.IndexOf(weatherDay);
         var nightCard = weatherDay.GetWeatherCard(DayTime.Night);
-        // A part of the day missing from the current day is taken from the next day. That needs a
-        // next day in the list, or the index is out of range.
+        // A part of the day missing from the current day is taken from the next day, if there is
+        // one.
         var morningCard = weatherDay.GetWeatherCard(DayTime.Morning)
-                          ?? weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Morning);
+                          ?? weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Morning);
         var dayCard = weatherDay.GetWeatherCard(DayTime.Day)
-                      ?? weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Day);
+                      ?? weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Day);
         var eveningCard = weatherDay.GetWeatherCard(DayTime.Evening)
-                          ?? weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Evening);
+                          ?? weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Evening);
 
         var nightTemperature = nightCard == null ? 0 : nightCard.GetTemperature();
         var morningTemperature = morningCard == null ? 0 : morningCard.GetTemperature();
@@ -30,25 +31,25 @@ public class SelectDayTime_UIPanel : BaseUpdatableUI {
         var eveningTemperature = eveningCard == null ? 0 : eveningCard.GetTemperature();
 
         // Night has no fallback above, so it is looked up in the next day here. The other three
-        // blocks run only if the next day also lacked that card, and then the call fails.
+        // blocks run only if the next day also lacked that card; a card still missing stays null.
         if (nightCard == null) {
-            nightCard = weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Night);
-            nightTemperature = nightCard.GetTemperature();
+            nightCard = weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Night);
+            nightTemperature = nightCard == null ? 0 : nightCard.GetTemperature();
         }
 
         if (morningCard == null) {
-            morningCard = weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Morning);
-            morningTemperature = morningCard.GetTemperature();
+            morningCard = weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Morning);
+            morningTemperature = morningCard == null ? 0 : morningCard.GetTemperature();
         }
 
         if (dayCard == null) {
-            dayCard = weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Day);
-            dayTemperature = dayCard.GetTemperature();
+            dayCard = weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Day);
+            dayTemperature = dayCard == null ? 0 : dayCard.GetTemperature();
         }
 
         if (eveningCard == null) {
-            eveningCard = weatherDaysList[weatherDayIndex + 1].GetWeatherCard(DayTime.Evening);
-            eveningTemperature = eveningCard.GetTemperature();
+            eveningCard = weatherDaysList.ElementAtOrDefault(weatherDayIndex + 1)?.GetWeatherCard(DayTime.Evening);
+            eveningTemperature = eveningCard == null ? 0 : eveningCard.GetTemperature();
         }
 
 

@@ -16,12 +16,11 @@ public class SelectDay_Button : MonoBehaviour
     }
 
     /// <summary>
-    /// The day name is formatted with the current culture and then used as a localization key, such
-    /// as "Date/Monday" under an English culture.
+    /// The English day name is used as a localization key, such as "Date/Monday".
     /// </summary>
     public void UpdateButton(WeatherDay weatherDay)
     {
-        var dayname="Date/"+weatherDay.DayDate.ToString("dddd");
+        var dayname="Date/"+weatherDay.DayDate.ToString("dddd", System.Globalization.CultureInfo.InvariantCulture);
 
         DayOfWeekText.text = I2.Loc.ScriptLocalization.Get(dayname);
 

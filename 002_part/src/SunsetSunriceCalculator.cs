@@ -279,16 +279,17 @@ public static SunsetValue Calculate(DateTime d, double longitude, double latitud
 		}
 	}
 	else{
+		// The sun stays above or below the horizon all day, so both fields say so, untrimmed.
 		if(IS_SUNRISE){
-			returnValue.sunrise = ("   always visible ");
+			returnValue.sunrise = returnValue.sunset = ("   always visible ");
 		}
 		else{
-			returnValue.sunset = ("  always invisible");
+			returnValue.sunrise = returnValue.sunset = ("  always invisible");
 		}
+		return returnValue;
 	}
-	// Keeps only the first five characters, turning "HH:MM:SS" into "HH:MM". Both strings need at
-	// least six characters: in the always-visible or always-invisible branch the other field stays
-	// null, so this line throws.
+	// Keeps only the first five characters, turning "HH:MM:SS" into "HH:MM" and "----- " into
+	// "-----".
 	returnValue.sunrise = returnValue.sunrise.Remove(5,returnValue.sunrise.Length + 1 - 6);
 	returnValue.sunset = returnValue.sunset.Remove(5,returnValue.sunset.Length + 1 - 6);
 	return returnValue;

@@ -33,6 +33,11 @@ public class UIManager : MonoSingleton<UIManager>
     /// </summary>
     private void SetNewPopUp(BaseUIPopUp newPopUp)
     {
+        // A popup that is already on top stays as it is.
+        if (activePopUp == newPopUp)
+        {
+            return;
+        }
         if (activePopUp)
         {
             activePopUp.OnHidePopup();

@@ -115,6 +115,7 @@ public class UserSettings : MonoSingleton<UserSettings> {
     public void SaveLocation(LocationData locationData) {
         SetHasPlayed();
         PlayerPrefsSerializer.Save("Location", locationData);
+        _locationData = locationData;
     }
 
     public void SaveCurrentLocation(LocationData data) {
@@ -182,11 +183,13 @@ public class UserSettings : MonoSingleton<UserSettings> {
     #endregion
 
     /// <summary>
-    /// Deletes the files and every PlayerPrefs key, including "HasPlayed", so the next launch
-    /// counts as a first launch.
+    /// Deletes the files, every PlayerPrefs key, including "HasPlayed", and the loaded copies, so
+    /// the next launch counts as a first launch.
     /// </summary>
     public void RemoveAllSettings() {
         PersistentDataTool.RemoveFiles();
         PlayerPrefs.DeleteAll();
+        _settingsData = null;
+        _locationData = null;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 public class WeatherCardTitlePanel : MonoBehaviour, IUIUpdatable
 {
@@ -14,7 +15,7 @@ public class WeatherCardTitlePanel : MonoBehaviour, IUIUpdatable
     public void Start()
     {
         string day = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("today_day");
-        string month = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("mon_" + DateTime.Now.Date.ToString("MMMM").ToLower());
+        string month = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("mon_" + DateTime.Now.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         string numday = DateTime.Now.ToString("dd");
 
         DayDiscription.text = string.Format("{0} {1} {2}", day, numday, month);
@@ -38,22 +39,21 @@ public class WeatherCardTitlePanel : MonoBehaviour, IUIUpdatable
     {
         string dayDescription = string.Empty;
         string strDay = string.Empty;
-        // This compares day-of-year only, so across a year end tomorrow is not recognised. Any
-        // other date leaves strDay empty and the string starts with a space.
-        int todaysDate = DateTime.Now.DayOfYear;
-        if (todaysDate == card.Date.DayOfYear)
+        // Any date but today and tomorrow leaves strDay empty, and the string starts with a space.
+        DateTime todaysDate = DateTime.Now.Date;
+        if (todaysDate == card.Date.Date)
         {
             strDay = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("today_day");
         }
 
-        if(todaysDate+1==card.Date.DayOfYear)
+        if(todaysDate.AddDays(1)==card.Date.Date)
         {
             strDay = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("tomorrow_day");
         }
-        // The localization keys are built from the enum name and the culture-formatted month, such
-        // as "time_night" and "mon_january".
+        // The localization keys are built from the enum name and the English month, such as
+        // "time_night" and "mon_january".
         string currDayPart = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("time_" + card.DayTime.ToString().ToLower());
-        string month = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("mon_" + card.Date.ToString("MMMM").ToLower());
+        string month = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("mon_" + card.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         string numday = card.Date.ToString("dd"); 
 
        dayDescription =  string.Format("{0} {1} {2}, {3}", strDay, numday, month, currDayPart);

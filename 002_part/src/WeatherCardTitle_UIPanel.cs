@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 public class WeatherCardTitle_UIPanel : BaseUpdatableUI {
     public Text DayDiscription;
 
@@ -11,7 +12,7 @@ public class WeatherCardTitle_UIPanel : BaseUpdatableUI {
     /// </summary>
     public void Start() {
        var d = LocalizationWeather.Instance.GetTextByString("today_day");
-        var mon = LocalizationWeather.Instance.GetTextByString("mon_" + DateTime.Now.Date.ToString("MMMM").ToLower());
+        var mon = LocalizationWeather.Instance.GetTextByString("mon_" + DateTime.Now.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         var day = DateTime.Now.ToString("dd");
         DayDiscription.text = $"{d} {day} {mon}";
     }
@@ -43,7 +44,7 @@ public class WeatherCardTitle_UIPanel : BaseUpdatableUI {
         }
 
         var TimeOfDay = LocalizationWeather.Instance.GetTextByString("time_" + card.DayTime.ToString().ToLower());
-        var mon = LocalizationWeather.Instance.GetTextByString("mon_" + card.Date.ToString("MMMM").ToLower());
+        var mon = LocalizationWeather.Instance.GetTextByString("mon_" + card.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         var cardday = card.Date.ToString("dd");
 
         strDescription = string.Format("{0} {1} {2}, {3}", day, cardday, mon, TimeOfDay);

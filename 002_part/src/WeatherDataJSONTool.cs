@@ -111,8 +111,8 @@ public class WeatherDataJSONTool{
 			string name = (string)jsonObject.get ("name");
 			string country = (string)jsonObject.get ("country");
 
-			// Any parse failure is logged and the whole location comes back as null. Callers may
-			// therefore receive null entries in the lists.
+			// Any parse failure is logged and the whole location comes back as null; the lists
+			// below leave such entries out.
 			float latitude = float.Parse ((string)jsonObject.get ("latitude"));
 			float longitude = float.Parse ((string)jsonObject.get ("longitude"));
 			float utc = float.Parse ((string)jsonObject.get ("utc"));
@@ -139,9 +139,10 @@ public class WeatherDataJSONTool{
 		for (int i = 0; i < weatherCardsJsonArray.Count(); i++) {
 			object weatherCardJSON = weatherCardsJsonArray.get (i);
 			JSONObject weatherCardJSONObject = (JSONObject)weatherCardJSON;
-			// This can add null, because the card parser swallows its errors.
+			// The card parser swallows its errors and gives null, which is left out.
 			WeatherCard card = ParseWeatherCardFromJSON(weatherCardJSONObject);
-			weatherCardList.Add (card);
+			if (card != null)
+				weatherCardList.Add (card);
 		}
 		weatherDay.WeatherCardsList = weatherCardList;
 
@@ -161,8 +162,7 @@ public class WeatherDataJSONTool{
 		int temperature = int.Parse((string)jsonObject.get ("temperature"));
 		string windDirection = (string)jsonObject.get ("winddirection");
 		float windSpeed = float.Parse((string)jsonObject.get ("windstrong"));
-		// Wind gusts are written by WeatherCardToJSON but always read back as 0 here.
-		float windGusts = 0;
+		float windGusts = float.Parse((string)jsonObject.get ("windgusts"));
 		string description = (string)jsonObject.get ("description");
 		CloudType cloudType = (CloudType)Enum.Parse(typeof(CloudType), (string)jsonObject.get ("cloudtype"));
 		PrecipitationType precipitation = (PrecipitationType)Enum.Parse(typeof(PrecipitationType), (string)jsonObject.get ("precipitation"));
@@ -176,7 +176,7 @@ public class WeatherDataJSONTool{
 		weatherCard.Humidity = humidity;
 		weatherCard.WindDirection = windDirection;
 		weatherCard.WindSpeed = windSpeed;
-		weatherCard.WindGusts = 0;
+		weatherCard.WindGusts = windGusts;
 		weatherCard.Description = description;
 		weatherCard.CloudType = cloudType;
 		weatherCard.PrecipitationType = precipitation;
@@ -201,12 +201,14 @@ public class WeatherDataJSONTool{
 		for (int i = 0; i < favouriteLocationsJSONArray.length(); i++) {
 			JSONObject locationDataJson  = (JSONObject)favouriteLocationsJSONArray.get (i);
 			LocationData locationData = ParseLocationDataFromJSON(locationDataJson);
-			favouriteLocationsList.Add(locationData);
+			if (locationData != null)
+				favouriteLocationsList.Add(locationData);
 		}
 		for (int i = 0; i < lastLocationsJSONArray.length(); i++) {
 			JSONObject locationDataJson  = (JSONObject)lastLocationsJSONArray.get (i);
 			LocationData locationData = ParseLocationDataFromJSON(locationDataJson);
-			lastLocationsList.Add(locationData);
+			if (locationData != null)
+				lastLocationsList.Add(locationData);
 		}
 		// If the key was omitted on save, this receives null. The resulting exception is caught
 		// inside and yields a null CurrentLocation.

@@ -6,9 +6,7 @@ public class WeatherDataXMLTool {
 
 	public static XmlDocument ConvertDataInXML(WeatherData data){
 		XmlDocument WeatherDataXMLDocument = new XmlDocument ();
-		// The declaration is created but never appended, so the document has no XML declaration
-		// node.
-		WeatherDataXMLDocument.CreateXmlDeclaration ("1.0", "UTF-8", null);
+		WeatherDataXMLDocument.AppendChild (WeatherDataXMLDocument.CreateXmlDeclaration ("1.0", "UTF-8", null));
 		
 		
 		XmlElement root = WeatherDataXMLDocument.CreateElement("WeatherData");
@@ -37,7 +35,7 @@ public class WeatherDataXMLTool {
 	}
 	public static XmlDocument ConvertDataInXML1(WeatherData data){
 		XmlDocument WeatherDataXMLDocument = new XmlDocument ();
-		WeatherDataXMLDocument.CreateXmlDeclaration ("1.0", "UTF-8", null);
+		WeatherDataXMLDocument.AppendChild (WeatherDataXMLDocument.CreateXmlDeclaration ("1.0", "UTF-8", null));
 		
 		
 		XmlNode root = WeatherDataXMLDocument.CreateElement("WeatherData");

@@ -71,7 +71,7 @@ public class WeatherDay
     /// </summary>
     public WeatherCard GetWeatherCard(DayTime dayTimeIndex)
     {
-        return WeatherCardsList.FirstOrDefault(c => c.DayTime == dayTimeIndex);
+        return WeatherCardsList.FirstOrDefault(c => c != null && c.DayTime == dayTimeIndex);
     }
     public void AddCard(WeatherCard card)
     {

@@ -7,13 +7,13 @@ public class WeatherIconManager : MonoSingleton<WeatherIconManager>
     public Sprite iconKey;
 
     /// <summary>
-    /// day is dereferenced before its null check, so a null day throws. It prefers the Day card and
-    /// otherwise uses the first card that is not null.
+    /// A null day gives the N/A icon. It prefers the Day card and otherwise uses the first card
+    /// that is not null.
     /// </summary>
     public Sprite GetDayIcon(WeatherDay day)
     {
         Sprite result = iconNA;
-        WeatherCard morningCad= day.GetWeatherCard(DayTime.Day)??day.GetFirstNotNullableCard(); 
+        WeatherCard morningCad= day?.GetWeatherCard(DayTime.Day)??day?.GetFirstNotNullableCard(); 
         if (day != null && morningCad!=null)
         {
 

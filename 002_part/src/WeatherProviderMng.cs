@@ -29,8 +29,9 @@ public static class WeatherProviderMng {
 	private static void LoadCityList() {
 		_prv = new OpenProvider();
 		_prv.LoadCityList(_cityName, _loadEvent);
-		// Clears the handle so the next request does not try to abort a thread that has finished.
-		_th = null;
+		// Clears the handle so the next request does not try to abort a thread that has finished;
+		// a handle that a newer request has set already is kept.
+		Interlocked.CompareExchange(ref _th, null, Thread.CurrentThread);
 	}
 	
 	private static Thread _th;
@@ -55,7 +56,7 @@ public static class WeatherProviderMng {
 	private static void LoadWeatherData() {
 		_prv = new OpenProvider();
 		_prv.LoadWeatherData(_info, _loadEvent2);
-		_th = null;
+		Interlocked.CompareExchange(ref _th, null, Thread.CurrentThread);
 	}
 	
 	public static void StopLoad(){

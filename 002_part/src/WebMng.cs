@@ -46,7 +46,7 @@ public class WebMng
                 dataStream.Write(byteArray, 0, byteArray.Length);
                 dataStream.Close();
 
-                WebResponse response = request.GetResponse();
+                using WebResponse response = request.GetResponse();
                 dataStream = response.GetResponseStream();
                 int bufferSize = 1024;
                 byte[] buffer = new byte[bufferSize];
@@ -105,18 +105,13 @@ public class WebMng
     }
 
     /// <summary>
-    /// Expects a 4-byte length prefix in host byte order followed by gzip data; e.g. a prefix of
-    /// 100 reads at most 100 decompressed bytes.
+    /// Unpacks a gzip-encoded response body, as the server sent it, into text.
     /// </summary>
     public static string Decompress(byte[] gzBuffer)
     {
         using (MemoryStream ms = new MemoryStream())
         {
-            int msgLength = BitConverter.ToInt32(gzBuffer, 0);
-            if (msgLength < 0)
-                throw new InvalidDataException("Invalid message length");
-            // Copies only the gzip payload, dropping the length prefix.
-            ms.Write(gzBuffer, 4, gzBuffer.Length - 4);
+            ms.Write(gzBuffer, 0, gzBuffer.Length);
 
             ms.Position = 0;
             using (MemoryStream output = new MemoryStream())
@@ -124,12 +119,10 @@ public class WebMng
                 using (GZipStream zip = new GZipStream(ms, CompressionMode.Decompress))
                 {
                     byte[] chunk = new byte[4096];
-                    // Stops at the declared length or when the stream ends, so a short stream
-                    // yields a shorter string rather than an error.
-                    while (output.Length < msgLength)
+                    // Reads until the gzip stream ends.
+                    while (true)
                     {
-                        int toRead = (int)Math.Min(chunk.Length, msgLength - output.Length);
-                        int n = zip.Read(chunk, 0, toRead);
+                        int n = zip.Read(chunk, 0, chunk.Length);
                         if (n <= 0)
                             break;
                         output.Write(chunk, 0, n);

@@ -113,6 +113,18 @@ public class MainScreenTests
         play.Do("click ScreenGestureHandler");
         play.Run(1);
         Assert.All(panels, panel => Assert.InRange(((RectTransform)panel.transform).anchoredPosition.y - panel.DefaultPos, -1, 1));
+
+        // A release, or a hide, while the panel still eases elsewhere takes it to the new place.
+        var top = panels[0];
+        top.SwitchPanel();
+        top.OnEndDrag(null);
+        play.Run(1);
+        Assert.InRange(((RectTransform)top.transform).anchoredPosition.y - top.DefaultPos, -1, 1);
+        ((RectTransform)top.transform).anchoredPosition = new Vector2(0, top.DefaultPos + 100);
+        top.OnEndDrag(null);
+        top.HidePanel();
+        play.Run(1);
+        Assert.InRange(((RectTransform)top.transform).anchoredPosition.y - top.MinPos, -1, 1);
     }
 
     [Fact]
@@ -121,6 +133,7 @@ public class MainScreenTests
         using var play = Play.WithForecast();
         play.Do("click MainTemperatureText");
         Weather.CurrentWeatherData.UpdateTime = DateTime.Now.AddHours(-5);
+        Weather.CurrentWeatherData.WeatherDaysList[0].WeatherCardsList[0].WindGusts = 12;
         MonoSingleton<UserSettings>.Instance.SaveWeatherData(Weather.CurrentWeatherData);
         int port = ((System.Net.IPEndPoint)_servers.Http.LocalEndpoint).Port;
         _servers.Http.Stop();
@@ -136,6 +149,7 @@ public class MainScreenTests
         Assert.Equal("5 hr", play.Shown("LastUpdateDate"));
         Assert.Equal("London", play.Shown("LocationNameText"));
         Assert.EndsWith("°F", play.Shown("MainTemperatureText"));
+        Assert.Equal(12, Weather.CurrentWeatherData.WeatherDaysList[0].WeatherCardsList[0].WindGusts);
     }
 
     [Fact]

@@ -31,7 +31,7 @@ public class PopUpTests
     [Fact]
     public void SearchAndSelectLoadsTheForecastAndSavesThePlace()
     {
-        using var play = new Play();
+        using var play = Play.WithForecast();
         Search(play, "Lon");
         // Each item's region comes with its own reply, in any order.
         Assert.True(play.RunUntil(() => play.Shown("LocationItem1Country") == "United Kingdom, England" && play.Shown("LocationItem2Country") == "Canada, Ontario"));
@@ -41,6 +41,7 @@ public class PopUpTests
         Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "London" && play.Shown("FindLocationTitle") == null));
         Assert.Equal(42.98f, MonoSingleton<WeatherManager>.Instance.CurrentWeatherData.LocationData.Latitude, 1);
         Assert.Equal("Canada", Settings.LocationSettingsData.LastLocations[0].Country);
+        Assert.Equal("Canada", MonoSingleton<UserSettings>.Instance.LocationData.Country);
         play.Restart();
         Assert.Equal("Canada", MonoSingleton<UserSettings>.Instance.LoadLocation().Country);
     }
@@ -61,6 +62,21 @@ public class PopUpTests
         play.Do("click LocationItem1Favourite");
         play.Restart();
         Assert.Empty(Settings.LocationSettingsData.FavouriteLocations);
+    }
+
+    [Fact]
+    public void FavouritesFollowTheResultsOfAShorterSearch()
+    {
+        using var play = new Play();
+        Search(play, "Lon");
+        Assert.True(play.RunUntil(() => play.Shown("LocationItem3Name") == "Longyearbyen"));
+        play.Do("click LocationItem3Favourite");
+        play.Do("type FindLocationInput Sydney");
+        Assert.True(play.RunUntil(() => play.Shown("LocationItem1Name") == "Sydney"));
+        play.Do("click LocationItem1Favourite");
+        play.Do("type FindLocationInput Paris");
+        Assert.True(play.RunUntil(() => play.Shown("LocationItem1Name") == "Paris"));
+        Assert.Equal(("Longyearbyen", "Sydney"), (play.Shown("LocationItem2Name"), play.Shown("LocationItem3Name")));
     }
 
     [Fact]
@@ -107,6 +123,7 @@ public class PopUpTests
     public void ResetErasesSettingsAndFilesAndQuits()
     {
         using var play = Play.WithForecast();
+        play.Do("click MainTemperatureText");
         play.Do("key Menu");
         play.Do("click ResetButton");
         play.Do("click ResetNo");
@@ -116,6 +133,7 @@ public class PopUpTests
         Assert.True(PlayerHost.QuitRequested);
         Assert.False(PlayerPrefs.HasKey("HasPlayed"));
         Assert.Equal(new[] { "PlayerPrefs.json" }, Directory.GetFiles(play.DataPath).Select(Path.GetFileName));
+        Assert.Equal(TemperatureUnit.Celsius, Settings.TemperatureUnit);
     }
 
     [Fact]
@@ -145,6 +163,10 @@ public class PopUpTests
         Assert.Null(play.Shown("SettingsButton"));
         play.Do("key Escape");
         Assert.Equal("Quit the app?", play.Shown("QuitQuestion"));
+        int entered = 0;
+        MonoSingleton<InputManager>.Instance.AddListenerToReturn(() => entered++);
+        play.Do("key Return");
+        Assert.Equal(1, entered);
         play.Do("click QuitYes");
         Assert.True(PlayerHost.QuitRequested);
     }
@@ -169,6 +191,8 @@ public class PopUpTests
         try
         {
             using var play = new Play();
+            // The device also writes numbers and dates the Russian way.
+            CultureInfo.CurrentCulture = russian;
             Assert.Equal("Выберите место", play.Shown("LocationNameText"));
             Assert.Equal("Версия 1.0", play.Shown("VersionText"));
             Search(play, "Moscow");
@@ -177,6 +201,8 @@ public class PopUpTests
             Assert.True(play.RunUntil(() => play.Shown("LocationNameText") == "Moscow" && play.Shown("FindLocationTitle") == null));
             var card = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
             Assert.EndsWith(" " + russian.DateTimeFormat.MonthGenitiveNames[card.Date.Month - 1] + ", " + new[] { "утро", "день", "вечер", "ночь" }[(int)card.DayTime], play.Shown("CardTitle"));
+            Assert.Equal(russian.TextInfo.ToTitleCase(MonoSingleton<WeatherManager>.Instance.CurrentWeatherData.WeatherDaysList[0].DayDate.ToString("dddd", russian)), play.Shown("Day1Name"));
+            Assert.Equal(55.76f, MonoSingleton<WeatherManager>.Instance.CurrentWeatherData.LocationData.Latitude, 1);
             play.Do("key Menu");
             Assert.Equal(("Давление", "Ночь - вечер"), (play.Shown("PressureLabel"), play.Shown("LayoutValue")));
         }

@@ -13,6 +13,15 @@ public class SunAndPathTests
     }
 
     [Fact]
+    public void PolarNightAndMidnightSunKeepTheSunDownOrUp()
+    {
+        var night = SunsetSunriceCalculator.Calculate(new DateTime(2024, 12, 21), -15.65, 78.22, 1);
+        Assert.Equal(("  always invisible", "  always invisible"), (night.sunrise, night.sunset));
+        var day = SunsetSunriceCalculator.Calculate(new DateTime(2024, 6, 21), -15.65, 78.22, 2);
+        Assert.Equal(("   always visible ", "   always visible "), (day.sunrise, day.sunset));
+    }
+
+    [Fact]
     public void PathAroundTheCycleTakesTheShortWay()
     {
         Assert.Equal(0.2f, aWeatherTools.CalculatePath(0.9f, 0.1f).Lenght, 3);
