@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,7 +21,7 @@ public class SelectDay_Button : MonoBehaviour
     /// </summary>
     public void UpdateButton(WeatherDay weatherDay)
     {
-        var dayname="Date/"+weatherDay.DayDate.ToString("dddd", System.Globalization.CultureInfo.InvariantCulture);
+        var dayname="Date/"+weatherDay.DayDate.ToString("dddd", CultureInfo.InvariantCulture);
 
         DayOfWeekText.text = I2.Loc.ScriptLocalization.Get(dayname);
 
