@@ -15,7 +15,7 @@ public class VolumetriccloudScript : MonoBehaviour {
     }
 
     public virtual void Update () {
-        Color olCol = _m.color;
+        Color materialColor = _m.color;
 
         // Keeps CloudHeight at least 0.1 so the division below never hits zero; the negated test
         // also replaces NaN.
@@ -24,11 +24,11 @@ public class VolumetriccloudScript : MonoBehaviour {
         }
         Particle[] pArray = particleEmitter.particles;
         for (int i = 0; i < pArray.Length; i++) {
-            float position = Offset - pArray[i].position.y;
+            float depth = Offset - pArray[i].position.y;
             // Example: Offset 100, y 70, CloudHeight 60 gives 0.5, halfway between highlight and
             // base colour.
-            particleHeight = Mathf.Clamp(position / CloudHeight, 0, 1);
-            pArray[i].color = Color.Lerp(CloudHighlight * olCol, CloudColor * olCol, particleHeight);
+            particleHeight = Mathf.Clamp(depth / CloudHeight, 0, 1);
+            pArray[i].color = Color.Lerp(CloudHighlight * materialColor, CloudColor * materialColor, particleHeight);
         }
         // The particles array is a copy, so edits only take effect when assigned back.
         particleEmitter.particles = pArray;
