@@ -18,7 +18,6 @@ public static class ApplicationSettings
 
     public static void LoadSettings()
     {
-        ApplicationSettingsData settingsSettingsData = ResourcesManager.LoanApplicationData();
-        _settings = settingsSettingsData;
+        _settings = ResourcesManager.LoadApplicationData();
     }
 }

@@ -8,6 +8,6 @@ using System.Collections;
 public abstract class BaseWeatherProvider
 {
     public abstract IEnumerator GetFindCityListByString(string LocationName, CityListCallback callback);
-    public abstract IEnumerator GetWeatherForecastByCorrditanes(float latitude, float longitude, UnityEngine.Events.UnityAction<bool, WeatherData> resultAction);
+    public abstract IEnumerator GetWeatherForecastByCoordinates(float latitude, float longitude, UnityEngine.Events.UnityAction<bool, WeatherData> resultAction);
 	public abstract IEnumerator GetTestWeatherForecast(WeatherDataCallback callback);
 }

@@ -75,7 +75,7 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 		SwitchButtons(false);
 	}
 
-	public IEnumerator sdfsdf(string name, CityListCallback callback)
+	public IEnumerator LookupPostalCode(string name, CityListCallback callback)
 	{
 		string lat = "?placename=" + name;
 
@@ -141,7 +141,7 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 				var LastLat = Input.location.lastData.latitude;
 				var LastLon = Input.location.lastData.longitude;
 
-				MonoSingleton<ProviderManager>.Instance.GetWeatherForecastByCoortinates(LastLat, LastLon, MonoSingleton<WeatherManager>.Instance.CallbackToUpdateWeatherData);
+				MonoSingleton<ProviderManager>.Instance.GetWeatherForecastByCoordinates(LastLat, LastLon, MonoSingleton<WeatherManager>.Instance.CallbackToUpdateWeatherData);
 
 				HideLoadingSpinner();
 				// The pop-up closes at once; the forecast arrives later through the weather
@@ -366,7 +366,7 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 		// Favourites are kept out of the recent-locations list so a place is not stored in both.
 		if (!MonoSingleton<UserSettings>.Instance.SettingsData.IsFavouriteLocation(locationData))
 		{
-			MonoSingleton<UserSettings>.Instance.SettingsData.AddLastLocationd(locationData);
+			MonoSingleton<UserSettings>.Instance.SettingsData.AddLastLocation(locationData);
 		}
 
 		MonoSingleton<UserSettings>.Instance.SaveLocation(locationData);

@@ -101,7 +101,7 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
     }
 
 
-	public override IEnumerator GetWeatherForecastByCorrditanes(float latitude, float longitude ,UnityEngine.Events.UnityAction<bool, WeatherData> resultAction)
+	public override IEnumerator GetWeatherForecastByCoordinates(float latitude, float longitude ,UnityEngine.Events.UnityAction<bool, WeatherData> resultAction)
 	{
 		string lat = "?lat=" + latitude.ToString(CultureInfo.InvariantCulture);
 		string lon = "&lon=" + longitude.ToString(CultureInfo.InvariantCulture);

@@ -24,7 +24,7 @@ public class ProviderManager : MonoSingleton<ProviderManager>
 	public void GetWeatherForecastByCoordinates(LocationData info, UnityEngine.Events.UnityAction<bool, WeatherData> callback)
 	{
 		this.StopAllCoroutines();
-		this.StartCoroutine(CurrentWeatherProvider.GetWeatherForecastByCorrditanes(info.Latitude, info.Longitude, callback));
+		this.StartCoroutine(CurrentWeatherProvider.GetWeatherForecastByCoordinates(info.Latitude, info.Longitude, callback));
 	}
 
 	/// <summary>
@@ -33,10 +33,10 @@ public class ProviderManager : MonoSingleton<ProviderManager>
 	/// <param name="latitude">Location latitude.</param>
 	/// <param name="longitude">Location longitude.</param>
     /// <param name="callback">When finish</param> 
-	public void GetWeatherForecastByCoortinates(float latitude, float longitude, UnityEngine.Events.UnityAction<bool ,WeatherData> callback)
+	public void GetWeatherForecastByCoordinates(float latitude, float longitude, UnityEngine.Events.UnityAction<bool ,WeatherData> callback)
 	{
 		this.StopAllCoroutines();
-		this.StartCoroutine(CurrentWeatherProvider.GetWeatherForecastByCorrditanes(latitude, longitude, callback));
+		this.StartCoroutine(CurrentWeatherProvider.GetWeatherForecastByCoordinates(latitude, longitude, callback));
 	}
 
 	public void GetTestWeatherForecast(WeatherDataCallback callback)

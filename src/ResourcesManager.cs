@@ -33,7 +33,7 @@ public static class ResourcesManager
     /// <summary>
     /// Returns null if no asset exists at the settings path.
     /// </summary>
-    public static ApplicationSettingsData LoanApplicationData()
+    public static ApplicationSettingsData LoadApplicationData()
     {
         return Resources.Load<ApplicationSettingsData>(APP_SETTINGS_PATH);
     }

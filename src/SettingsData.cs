@@ -68,7 +68,7 @@ public class SettingsData
     /// <summary>
     /// Puts the place first in the recent places, without repeats, keeping the newest five.
     /// </summary>
-    public void AddLastLocationd(LocationData locationData)
+    public void AddLastLocation(LocationData locationData)
     {
         var lastLocations = _locationSettingsData.LastLocations;
         lastLocations.Remove(locationData);

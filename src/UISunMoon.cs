@@ -30,18 +30,18 @@ public class UISunMoon : BaseUpdatableUI {
         GlobalEventSystem.Instance.OnStartDrag +=
             MoonCurveMover.StopPlayChangePosition;
 
-        GlobalEventSystem.Instance.OnUpdateWeatherCard += UpdateU;
+        GlobalEventSystem.Instance.OnUpdateWeatherCard += UpdatePositions;
         // Starts in the morning state, so the first transition always goes from morning. First
         // throws if no morning state is configured.
         CurrentState = BaseHeaventlyBodyState.First(state => state.StateDayTime.Equals(DayTime.Morning));
     }
 
     public override IEnumerator UpdateUI() {
-        UpdateU();
+        UpdatePositions();
         yield return null;
     }
 
-    public void UpdateU() {
+    public void UpdatePositions() {
         var currentCard = WeatherManager.Instance.CurrentWeatherCard;
         if (currentCard == null)
             return;

@@ -33,7 +33,7 @@ public class WeatherDataXMLTool {
 		}
 		return WeatherDataXMLDocument;
 	}
-	public static XmlDocument ConvertDataInXML1(WeatherData data){
+	public static XmlDocument ConvertDataInXMLWithEndTags(WeatherData data){
 		XmlDocument WeatherDataXMLDocument = new XmlDocument ();
 		WeatherDataXMLDocument.AppendChild (WeatherDataXMLDocument.CreateXmlDeclaration ("1.0", "UTF-8", null));
 		

@@ -54,8 +54,8 @@ public class CardRulesTests
     {
         using var play = new Play();
         var data = MonoSingleton<UserSettings>.Instance.SettingsData;
-        for (int i = 0; i < 7; i++) data.AddLastLocationd(new LocationData { Name = "P" + i });
-        data.AddLastLocationd(new LocationData { Name = "P4" });
+        for (int i = 0; i < 7; i++) data.AddLastLocation(new LocationData { Name = "P" + i });
+        data.AddLastLocation(new LocationData { Name = "P4" });
         Assert.Equal(new[] { "P4", "P6", "P5", "P3", "P2" }, data.LocationSettingsData.LastLocations.ConvertAll(l => l.Name));
     }
 }
