@@ -33,7 +33,7 @@ public class AW_Loader : MonoBehaviour
         // once.
         float dt = System.DateTime.Now.Ticks - start_time;
         // There are 10,000,000 DateTime ticks per second, so time is counted in seconds.
-        time += dt / 10000000f;
+        time += dt / TimeSpan.TicksPerSecond;
         start_time = System.DateTime.Now.Ticks;
         if (time > delta)
         {

@@ -21,7 +21,7 @@ public class DownPanelMng : MonoBehaviour
 			if(weather._timeOfUpdate.Ticks != 0)
 			{
 				long time = DateTime.Now.Ticks - weather._timeOfUpdate.Ticks;
-				time /= 10000000;
+				time /= TimeSpan.TicksPerSecond;
 				
 				if(time < 60)
 				{

@@ -9,9 +9,9 @@ public class RotationMng : MonoBehaviour {
 	public float x_angle;
 	public float y_angle;
 	
-	private float start_x;
-	private float start_y;
-	private float a;
+	private float applied_x;
+	private float applied_y;
+	private float delta_y;
 
 	void Start()
 	{
@@ -20,15 +20,15 @@ public class RotationMng : MonoBehaviour {
 	
 	void Update()
 	{
-		if(start_x != x_angle || start_y != y_angle)
+		if(applied_x != x_angle || applied_y != y_angle)
 		{
-			gameObject.transform.Rotate(start_x - x_angle,0,0);
-			a = start_y - y_angle;
+			gameObject.transform.Rotate(applied_x - x_angle,0,0);
+			delta_y = applied_y - y_angle;
 			// RotateAround takes radians, so the degree difference is converted here.
-			a= 3.1415927f * a / 180;
-			gameObject.transform.RotateAround(Vector3.up,a);
-			start_x = x_angle;
-			start_y = y_angle;
+			delta_y= Mathf.PI * delta_y / 180;
+			gameObject.transform.RotateAround(Vector3.up,delta_y);
+			applied_x = x_angle;
+			applied_y = y_angle;
 		}
 	}
 	
