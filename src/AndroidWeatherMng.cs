@@ -19,21 +19,21 @@ public class AndroidWeatherMng : IWeatherMng
 	/// </summary>
 	public void SetupParams()
 	{
-		int tmp=1;
+		int updatePeriod=1;
 		// The setting is an index: 0..4 give 1, 3, 6, 12 or 24 hours. An unknown index falls back
 		// to 1 hour, so index 2 sends 360 minutes.
 		switch (SettingsMng.instance().getInt(IntValue.UpdatePeriod))
 		{
-			case 0:tmp=1;break;
-			case 1:tmp=3;break;
-			case 2:tmp=6;break;
-			case 3:tmp=12;break;
-			case 4:tmp=24;break;
+			case 0:updatePeriod=1;break;
+			case 1:updatePeriod=3;break;
+			case 2:updatePeriod=6;break;
+			case 3:updatePeriod=12;break;
+			case 4:updatePeriod=24;break;
 		}
 
-		tmp*=60;
+		updatePeriod*=60;
 		
-		int F =SettingsMng.instance().getInt(IntValue.TemperatureUnit);
+		int temperatureUnit =SettingsMng.instance().getInt(IntValue.TemperatureUnit);
 		int format = 0;
 		if(SettingsMng.instance().getBool(BoolValue.Is24HourFormat))
 		{
@@ -41,9 +41,9 @@ public class AndroidWeatherMng : IWeatherMng
 			format=1;	
 		}
 	
-		Debug.Log("min="+tmp+" F="+F+" 24="+format);
+		Debug.Log("min="+updatePeriod+" F="+temperatureUnit+" 24="+format);
 	
-		_mngClass.CallStatic("SetupParams",tmp,F,format);	
+		_mngClass.CallStatic("SetupParams",updatePeriod,temperatureUnit,format);	
 	}
 	
 	public int AddWeather(CityInfo inf)
@@ -143,7 +143,7 @@ public class AndroidWeatherMng : IWeatherMng
 			
 			AndroidJavaObject a_currentConditions = a_weather.Get<AndroidJavaObject>("_currentConditions");
 			
-			res._currentConditions=parseWeatherData(a_currentConditions);
+			res._currentConditions=parseWeatherCard(a_currentConditions);
 			
 			if(res._currentConditions==null)
 			{
@@ -232,14 +232,14 @@ public class AndroidWeatherMng : IWeatherMng
 		
 		 Debug.Log("Parse day part 0");
 			AndroidJavaObject morning = a_day.Get<AndroidJavaObject>("morning");
-			day.morning = parseWeatherData(morning);
+			day.morning = parseWeatherCard(morning);
 		
 		Debug.Log("Parse day part 1");
-			day.day = parseWeatherData(a_day.Get<AndroidJavaObject>("day"));
+			day.day = parseWeatherCard(a_day.Get<AndroidJavaObject>("day"));
 		Debug.Log("Parse day part 2");
-			day.evening = parseWeatherData(a_day.Get<AndroidJavaObject>("evening"));
+			day.evening = parseWeatherCard(a_day.Get<AndroidJavaObject>("evening"));
 		Debug.Log("Parse day part 3");
-			day.night= parseWeatherData(a_day.Get<AndroidJavaObject>("night"));
+			day.night= parseWeatherCard(a_day.Get<AndroidJavaObject>("night"));
 			
 			Debug.Log("Parse day parts finish");
 			return day;
@@ -253,7 +253,7 @@ public class AndroidWeatherMng : IWeatherMng
 	}
 	
 	/// <summary>
-	/// Any missing or bad value becomes DateTime(0), year 1, which parseWeatherData later rejects.
+	/// Any missing or bad value becomes DateTime(0), year 1, which parseWeatherCard later rejects.
 	/// </summary>
 	private System.DateTime parseDateTime(AndroidJavaObject a_time)
 	{
@@ -277,9 +277,7 @@ public class AndroidWeatherMng : IWeatherMng
 			int hour = a_time.Call<int>("getHours");
 			int min = a_time.Call<int>("getMinutes");
 			
-			var dateTime = new System.DateTime(year,month,date,hour,min,0);
-	
-			return dateTime;
+			return new System.DateTime(year,month,date,hour,min,0);
 		}
 		catch(System.Exception ex)
 		{
@@ -290,7 +288,7 @@ public class AndroidWeatherMng : IWeatherMng
 	/// <summary>
 	/// Builds one weather card, or returns null when the card looks invalid or a read fails.
 	/// </summary>
-	private WeatherCard parseWeatherData(AndroidJavaObject obj)
+	private WeatherCard parseWeatherCard(AndroidJavaObject a_card)
 	{
 		// A local JNI frame collects the many temporary references made here. The finally block
 		// pops it on every return path.
@@ -298,11 +296,11 @@ public class AndroidWeatherMng : IWeatherMng
 		AndroidJNI.PushLocalFrame(0);
 		try
 		{
-			if(obj==null)
+			if(a_card==null)
 			{
 				return null;	
 			}
-			if(obj.GetRawObject()==System.IntPtr.Zero)
+			if(a_card.GetRawObject()==System.IntPtr.Zero)
 			{
 				return null;	
 			}
@@ -311,7 +309,7 @@ public class AndroidWeatherMng : IWeatherMng
 			
 			
 			
-			res.dateOfCard = parseDateTime(obj.Get<AndroidJavaObject>("dateOfCard"));
+			res.dateOfCard = parseDateTime(a_card.Get<AndroidJavaObject>("dateOfCard"));
 			
 			Debug.Log("Card time:"+res.dateOfCard);
 			// Cards dated before 2012 are treated as empty, and that includes the DateTime(0)
@@ -321,7 +319,7 @@ public class AndroidWeatherMng : IWeatherMng
 				return null;
 			}
 
-			res.temperche = obj.Get<int>("temperche");
+			res.temperche = a_card.Get<int>("temperche");
 			Debug.Log("t:"+res.temperche);
 			// Temperatures outside -200..200 are treated as bad data.
 			if(res.temperche<-200 || res.temperche>200)
@@ -329,27 +327,27 @@ public class AndroidWeatherMng : IWeatherMng
 				return null;
 			}
 			
-			res.humidity = obj.Get<int>("humidity");
-			res.uvIndex = obj.Get<int>("uvIndex");
-			res.moonSpace = obj.Get<int>("moonSpace");
+			res.humidity = a_card.Get<int>("humidity");
+			res.uvIndex = a_card.Get<int>("uvIndex");
+			res.moonSpace = a_card.Get<int>("moonSpace");
 			Debug.Log("h/u/m:"+res.humidity+"/"+res.uvIndex+"/"+res.moonSpace);
-			res.pressure= obj.Get<float>("pressure");
-			res.windStrong = obj.Get<float>("windStrong");
-			res.windGusts = obj.Get<float>("windGusts");
+			res.pressure= a_card.Get<float>("pressure");
+			res.windStrong = a_card.Get<float>("windStrong");
+			res.windGusts = a_card.Get<float>("windGusts");
 			Debug.Log("p/w/w:"+res.pressure+"/"+res.windStrong+"/"+res.windGusts);
 			
-			res.isDay = obj.Get<AndroidJavaObject>("isDay").Call<string>("toString")=="true";
-			res.isFog = obj.Get<AndroidJavaObject>("isFog").Call<string>("toString")=="true";
-			res.isSuny = obj.Get<AndroidJavaObject>("isSuny").Call<string>("toString")=="true";
-			res.isLighting = obj.Get<AndroidJavaObject>("isLighting").Call<string>("toString")=="true";
+			res.isDay = a_card.Get<AndroidJavaObject>("isDay").Call<string>("toString")=="true";
+			res.isFog = a_card.Get<AndroidJavaObject>("isFog").Call<string>("toString")=="true";
+			res.isSuny = a_card.Get<AndroidJavaObject>("isSuny").Call<string>("toString")=="true";
+			res.isLighting = a_card.Get<AndroidJavaObject>("isLighting").Call<string>("toString")=="true";
 			Debug.Log("d/f/s/l:"+res.isDay+"/"+res.isFog+"/"+res.isSuny+"/"+res.isLighting);
-			res.description = obj.Get<string>("description");
-			res.windDirection = obj.Get<string>("windDirection");
+			res.description = a_card.Get<string>("description");
+			res.windDirection = a_card.Get<string>("windDirection");
 			Debug.Log("d/w:"+res.description+"/"+res.windDirection);
 			
 			// Java enums are matched by name. The checks are not exclusive, so the last one that
 			// matches wins.
-			string a_dayPeriod = obj.Get<AndroidJavaObject>("dayPeriod").Call<string>("toString");
+			string a_dayPeriod = a_card.Get<AndroidJavaObject>("dayPeriod").Call<string>("toString");
 			if(a_dayPeriod.Contains("Morning"))
 			{
 				res.dayPeriod = DayTime.Morning;	
@@ -367,7 +365,7 @@ public class AndroidWeatherMng : IWeatherMng
 				res.dayPeriod = DayTime.Night;	
 			}
 			
-			string a_cloudType = obj.Get<AndroidJavaObject>("cloudType").Call<string>("toString");
+			string a_cloudType = a_card.Get<AndroidJavaObject>("cloudType").Call<string>("toString");
 			if(a_cloudType.Contains("no_cloud"))
 			{
 				res.cloudType = CloudType.no_cloud;	
@@ -385,7 +383,7 @@ public class AndroidWeatherMng : IWeatherMng
 				res.cloudType = CloudType.storm;	
 			}
 			
-			string a_precipitationType = obj.Get<AndroidJavaObject>("precipitationType").Call<string>("toString");
+			string a_precipitationType = a_card.Get<AndroidJavaObject>("precipitationType").Call<string>("toString");
 			if(a_precipitationType.Contains("rain_low"))
 			{
 				res.precipitationType = PrecipitationType.rain_low;	

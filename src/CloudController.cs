@@ -42,7 +42,7 @@ public class CloudController : PrecipirationController
         Gradient gradient = new Gradient();
         ParticleSystem.ColorOverLifetimeModule col = _cloudParticleSystem.colorOverLifetime;
         // Only alpha is replaced so the tint's RGB is kept. NoCloud leaves the alpha as it was.
-        Color _alphaColor = _particleSystemMaterial.GetColor("_TintColor");
+        Color alphaColor = _particleSystemMaterial.GetColor("_TintColor");
 
         switch (cloud)
         {
@@ -59,7 +59,7 @@ public class CloudController : PrecipirationController
             case CloudType.Light:
                 gradient = LightColor;
                 maxParticles = LightCloudMaxParticles;
-                _alphaColor.a = LightCloudAlpha;
+                alphaColor.a = LightCloudAlpha;
 
 				// Play only when stopped, so a running system is not restarted on every update.
 				if(!_cloudParticleSystem.isPlaying)
@@ -68,7 +68,7 @@ public class CloudController : PrecipirationController
             case CloudType.Medium:
                 gradient = MediumColor;
                 maxParticles = MediumCloudMaxParticles;
-                _alphaColor.a = MediumCloudAlpha;
+                alphaColor.a = MediumCloudAlpha;
 
 				if(!_cloudParticleSystem.isPlaying)
 					_cloudParticleSystem.Play();
@@ -76,7 +76,7 @@ public class CloudController : PrecipirationController
             case CloudType.Storm:
                 gradient = StormColor;
                 maxParticles = StormCloudMaxParticles;
-                _alphaColor.a = StormCloudAlpha;
+                alphaColor.a = StormCloudAlpha;
 				if(!_cloudParticleSystem.isPlaying)
                 	_cloudParticleSystem.Play();
                 break;
@@ -86,7 +86,7 @@ public class CloudController : PrecipirationController
 
         // Stores the applied type, which the Test menu action reads back.
         Cloud = cloud;
-        _particleSystemMaterial.SetColor("_TintColor", _alphaColor);
+        _particleSystemMaterial.SetColor("_TintColor", alphaColor);
         _cloudParticleSystem.maxParticles = maxParticles;
         // The module is a struct, but its setters write straight through to the particle system.
         col.color = new ParticleSystem.MinMaxGradient(gradient);

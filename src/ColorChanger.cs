@@ -13,10 +13,10 @@ public class ColorChanger : MenuChanger
 	
 	void Start()
 	{
-		int tmp = SettingsMng.instance().getInt(IntValue.SelectedColor);
+		int savedIndex = SettingsMng.instance().getInt(IntValue.SelectedColor);
 		// Clamping guards against a saved index that is past the end of a shorter colour list.
-		tmp = Mathf.Clamp(tmp, 0,_colors.Length -1);
-		_i = tmp;
+		savedIndex = Mathf.Clamp(savedIndex, 0,_colors.Length -1);
+		_i = savedIndex;
 		SetColorIndex (_i);
 	}
 	
@@ -33,10 +33,10 @@ public class ColorChanger : MenuChanger
         if (_connector != null)
             _connector._value.text = Localizator.GetText(_colorsNames[x]);
         _parrent.val = _colorsNames[x];
-		foreach(Material obj in _materials)
+		foreach(Material material in _materials)
 		{
 			// Only RGB is replaced; each material keeps its own alpha.
-			obj.color = new Color( _colors[x].r,_colors[x].g,_colors[x].b,obj.color.a );
+			material.color = new Color( _colors[x].r,_colors[x].g,_colors[x].b,material.color.a );
 		}
 		SettingsMng.instance().setInt(IntValue.SelectedColor, x);
 	}

@@ -60,11 +60,11 @@ public class DayLenseChanger : IScreenResize {
 		// Eases toward 1 or 0 over about 0.3 s. Only axes with a positive target scale are driven.
 		cur = Mathf.SmoothDamp (cur, _enabled ? 1 : 0, ref velosity, 0.3f);
 		foreach(LensPoint lp in _lenses){
-			Vector3 pos = lp.transform.localScale;
-			if (lp.sx > 0) pos.x = cur * lp.sx;
-			if (lp.sy > 0) pos.y = cur * lp.sy;
-			if (lp.sz > 0) pos.z = cur * lp.sz;
-			lp.transform.localScale = pos;
+			Vector3 scale = lp.transform.localScale;
+			if (lp.sx > 0) scale.x = cur * lp.sx;
+			if (lp.sy > 0) scale.y = cur * lp.sy;
+			if (lp.sz > 0) scale.z = cur * lp.sz;
+			lp.transform.localScale = scale;
 		}
 	}
 
@@ -77,11 +77,11 @@ public class DayLenseChanger : IScreenResize {
 		cur = 0;
 		velosity = 0;
 		foreach(LensPoint lp in _lenses){
-			Vector3 pos = lp.transform.localScale;
-			if (lp.sx > 0) pos.x = cur * lp.sx;
-			if (lp.sy > 0) pos.y = cur * lp.sy;
-			if (lp.sz > 0) pos.z = cur * lp.sz;
-			lp.transform.localScale = pos;
+			Vector3 scale = lp.transform.localScale;
+			if (lp.sx > 0) scale.x = cur * lp.sx;
+			if (lp.sy > 0) scale.y = cur * lp.sy;
+			if (lp.sz > 0) scale.z = cur * lp.sz;
+			lp.transform.localScale = scale;
 		}
 	}
 }

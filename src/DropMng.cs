@@ -20,17 +20,17 @@ public class DropMng : MonoBehaviour {
 		_lst.Add ((GlassDrop) _mash.GetComponent ("GlassDrop"));
 		if (copys<1) copys =1;
 		for (int i = 0; i < copys; i++) {
-			GameObject obj = (GameObject) Instantiate(_mash);
-			_lst.Add ((GlassDrop) obj.GetComponent ("GlassDrop"));
-			obj.transform.parent = _parent.transform;
+			GameObject dropCopy = Instantiate(_mash);
+			_lst.Add ((GlassDrop) dropCopy.GetComponent ("GlassDrop"));
+			dropCopy.transform.parent = _parent.transform;
 			// Each copy gets its own texture and material so the cameras do not draw into a shared
 			// target.
-			RenderTexture nTex = (RenderTexture) Instantiate(_tex);
-			Material nMat = (Material) Instantiate(_mat);
-			_camera = obj.GetComponentInChildren<Camera>();
+			RenderTexture nTex = Instantiate(_tex);
+			Material nMat = Instantiate(_mat);
+			_camera = dropCopy.GetComponentInChildren<Camera>();
 			_camera.targetTexture = nTex;
 			nMat.mainTexture = nTex;
-			obj.renderer.material = nMat;
+			dropCopy.renderer.material = nMat;
 		}
 		// Applies an emission state requested before Start. Until then _lst is null and only the
 		// flag is stored.

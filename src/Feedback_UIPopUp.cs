@@ -56,10 +56,8 @@ public class Feedback_UIPopUp : BaseUIPopUp
 	{
 		// The body holds the rating, the license, the user text, a separator line and the full
 		// collected log.
-		string message = string.Format("\nRating: {0}\n\nLicense: {1}\n\n{2}\n\n________________________\n{3}",
+		return string.Format("\nRating: {0}\n\nLicense: {1}\n\n{2}\n\n________________________\n{3}",
 			Rating, MonoSingleton<LicenseManager>.Instance.LicenseType, MessageBodyInput.text, LogCollector.FullLog);
-
-		return message;
 	}
 
 	public override void OnShowPopup()

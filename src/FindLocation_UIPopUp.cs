@@ -77,21 +77,21 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 
 	public IEnumerator LookupPostalCode(string name, CityListCallback callback)
 	{
-		string lat = "?placename=" + name;
+		string query = "?placename=" + name;
 
-		string url_link = "http://api.geonames.org/postalCodeLookupJSON" + lat + "&username=YOUR_GEONAMES_USERNAME";
+		string url_link = "http://api.geonames.org/postalCodeLookupJSON" + query + "&username=YOUR_GEONAMES_USERNAME";
 
-		WWW xmlWWW = new WWW(url_link);
+		WWW request = new WWW(url_link);
 
-		yield return xmlWWW;
+		yield return request;
 
 		try
 		{
-			if (!string.IsNullOrEmpty(xmlWWW.text))
+			if (!string.IsNullOrEmpty(request.text))
 			{
-				JSONObject jsonObject = new JSONObject(xmlWWW.text);
-				JSONArray numbers = (JSONArray)jsonObject.get("geonames");
-				JSONObject first = (JSONObject)numbers.get(0);
+				JSONObject jsonObject = new JSONObject(request.text);
+				JSONArray geonames = (JSONArray)jsonObject.get("geonames");
+				JSONObject first = (JSONObject)geonames.get(0);
 
 				Analytics.MonoSingleton<Flurry>.Instance.LogEvent("event", new Dictionary<string, string>(){
 				{ "Geonames" , "Successful" },
@@ -306,30 +306,30 @@ public class FindLocation_UIPopUp : BaseUIPopUp
 	/// Asks the geonames nearby service for the first-level region and appends it, e.g. "France,
 	/// Brittany"; any parse failure leaves the country name as it was.
 	/// </summary>
-	public IEnumerator LoadRegion(LocationItem data)
+	public IEnumerator LoadRegion(LocationItem locationItem)
 	{
-		LocationData location = data.LocationData;
-		string lat = "?lat=" + data.LocationData.Latitude.ToString(CultureInfo.InvariantCulture);
-		string lon = "&lng=" + data.LocationData.Longitude.ToString(CultureInfo.InvariantCulture);
+		LocationData location = locationItem.LocationData;
+		string lat = "?lat=" + locationItem.LocationData.Latitude.ToString(CultureInfo.InvariantCulture);
+		string lon = "&lng=" + locationItem.LocationData.Longitude.ToString(CultureInfo.InvariantCulture);
 
 		string url_link = "http://api.geonames.org/findNearbyJSON" + lat + lon + "&username=YOUR_GEONAMES_USERNAME";
 
-		WWW xmlWWW = new WWW(url_link);
+		WWW request = new WWW(url_link);
 
-		yield return xmlWWW;
+		yield return request;
 
 		try
 		{
-			if (!string.IsNullOrEmpty(xmlWWW.text))
+			if (!string.IsNullOrEmpty(request.text))
 			{
-				JSONObject jsonObject = new JSONObject(xmlWWW.text);
-				JSONArray numbers = (JSONArray)jsonObject.get("geonames");
+				JSONObject jsonObject = new JSONObject(request.text);
+				JSONArray geonames = (JSONArray)jsonObject.get("geonames");
 				// An empty "geonames" array throws here and is logged as a failed lookup.
-				JSONObject first = (JSONObject)numbers.get(0);
+				JSONObject first = (JSONObject)geonames.get(0);
 
 				// A later fill may have given the item another location meanwhile.
-				if (data.LocationData == location)
-					data.SetCountryName(location.Country + ", " + first.get("adminName1"));
+				if (locationItem.LocationData == location)
+					locationItem.SetCountryName(location.Country + ", " + first.get("adminName1"));
 
 				Analytics.MonoSingleton<Flurry>.Instance.LogEvent("event", new Dictionary<string, string>(){
 					{ "Geonames" , "Successful" },

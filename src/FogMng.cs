@@ -19,10 +19,10 @@ public class FogMng : MonoBehaviour {
 
 	public void setDayTime(float time){
 		// Grey runs from 0.7 at time 0 to 0.2 at time 1.
-		float a = 0.7f - 0.5f*time;
-		_color.r = a;
-		_color.g = a;
-		_color.b = a;
+		float grey = 0.7f - 0.5f*time;
+		_color.r = grey;
+		_color.g = grey;
+		_color.b = grey;
 		_fogMaterial.color = _color;
 	}
 

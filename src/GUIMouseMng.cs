@@ -29,25 +29,25 @@ public class GUIMouseMng : MonoBehaviour
 	}
 	void Update ()
 	{
-		Vector3 vec = Input.mousePosition;
+		Vector3 mousePos = Input.mousePosition;
 		// Input.mousePosition has its origin at the bottom left, while GUI rects use the top left,
 		// so y is flipped.
-		vec.y = Screen.height - vec.y;
+		mousePos.y = Screen.height - mousePos.y;
 		if(_currentElement == null)
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
 				// The first active element in array order that claims the point wins, so earlier
 				// entries take priority where they overlap.
-				foreach(GUIMouseBehavor obj in _elements)
+				foreach(GUIMouseBehavor element in _elements)
 				{
-					GUIMouseBehavor tmp = null;
-					if(obj != null && obj.gameObject.activeSelf)
-						tmp = obj.getElement(vec);
-					if(tmp != null)
+					GUIMouseBehavor hit = null;
+					if(element != null && element.gameObject.activeSelf)
+						hit = element.getElement(mousePos);
+					if(hit != null)
 					{
-						_currentElement = tmp;
-						_startPos = vec;
+						_currentElement = hit;
+						_startPos = mousePos;
 						break;
 					}
 				}
@@ -57,10 +57,10 @@ public class GUIMouseMng : MonoBehaviour
 		{
 			if(Input.GetMouseButton(0))
 			{
-				_currentElement.onDrugEvent(vec);
+				_currentElement.onDrugEvent(mousePos);
 				// Moving farther than the click tolerance turns the press into a drag, and release
 				// then sends no click.
-				if(Vector3.Distance(_startPos,vec) >= _clickArea)
+				if(Vector3.Distance(_startPos,mousePos) >= _clickArea)
 				{
 					_currentElement.onClickMissed();
 				}
@@ -73,11 +73,11 @@ public class GUIMouseMng : MonoBehaviour
 			}
 			if(Input.GetMouseButtonUp(0))
 			{
-				if(Vector3.Distance(_startPos,vec) < _clickArea)
+				if(Vector3.Distance(_startPos,mousePos) < _clickArea)
 				{
-					_currentElement.onClickEvent(vec);
+					_currentElement.onClickEvent(mousePos);
 				}
-				_currentElement.onUpEvent(vec);
+				_currentElement.onUpEvent(mousePos);
 				_currentElement = null;
 			}
 		}
@@ -86,10 +86,10 @@ public class GUIMouseMng : MonoBehaviour
 	{
 		if(_showBloks)
 		{
-			foreach(GUIMouseBehavor obj in _elements)
+			foreach(GUIMouseBehavor element in _elements)
 			{
-				if(obj != null)
-					obj.drawElements(drawEvent);
+				if(element != null)
+					element.drawElements(drawEvent);
 			}
 			
 		}

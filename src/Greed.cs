@@ -9,11 +9,11 @@ public class Greed : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Three elements with size 2 span 4, giving x positions -2, 0 and 2.
-		float f = size * (elements.Length-1);
-		float start = -f/2;
-		foreach(GameObject obj in elements)
+		float span = size * (elements.Length-1);
+		float start = -span/2;
+		foreach(GameObject element in elements)
 		{
-			obj.transform.position = new Vector3(start,obj.transform.position.y,obj.transform.position.z);
+			element.transform.position = new Vector3(start,element.transform.position.y,element.transform.position.z);
 			start += size;
 		}
 	}

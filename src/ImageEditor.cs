@@ -4,7 +4,7 @@ public class ImageEditor
 {
     public static Texture2D dublicate(Texture2D tx)
     {
-        return (Texture2D)GameObject.Instantiate(tx);
+        return GameObject.Instantiate(tx);
     }
 
     /// <summary>
@@ -28,14 +28,14 @@ public class ImageEditor
     public static Texture2D setGracicle(Texture2D tx, float color)
     {
         Color32[] data = tx.GetPixels32();
-        float C = 0;
+        float luma = 0;
         for (int i = 0; i < data.Length; i++)
         {
             Color32 c = data[i];
-            C = 0.299f * c.r + 0.587f * c.g + 0.114f * c.b;
-            c.r = (byte)Mathf.Round((color * c.r + C * (1 - color)));
-            c.g = (byte)Mathf.Round((color * c.g + C * (1 - color)));
-            c.b = (byte)Mathf.Round((color * c.b + C * (1 - color)));
+            luma = 0.299f * c.r + 0.587f * c.g + 0.114f * c.b;
+            c.r = (byte)Mathf.Round((color * c.r + luma * (1 - color)));
+            c.g = (byte)Mathf.Round((color * c.g + luma * (1 - color)));
+            c.b = (byte)Mathf.Round((color * c.b + luma * (1 - color)));
             data[i] = c;
         }
         tx.SetPixels32(data);
@@ -167,7 +167,7 @@ public class ImageEditor
     public static float[] GetData(Texture2D tx, float anti_red)
     {
         Color32[] data = tx.GetPixels32();
-        float[] floorData = new float[data.Length];
+        float[] values = new float[data.Length];
         for (int i = 0; i < data.Length; i++)
         {
             Color32 c = data[i];
@@ -176,9 +176,9 @@ public class ImageEditor
             {
                 k = 255 * (1 * k / 255 * (1 - anti_red + (anti_red / 255) * (255 - c.r)));
             }
-            floorData[i] = k;
+            values[i] = k;
         }
-        return floorData;
+        return values;
     }
 
     /// <summary>
@@ -189,7 +189,7 @@ public class ImageEditor
     public static void FindHorizont(Texture2D tx, ref float[] final_data, float[] data, int x1, int x2, float param, float gradient, Color c)
     {
         Color32[] data_old = tx.GetPixels32();
-        Color32 m = new Color32(0, 0, 0, 0);
+        Color32 transparent = new Color32(0, 0, 0, 0);
         for (int indX = x1; indX < x2; indX++)
         {
             for (int indY = tx.height - 1; indY >= 0; indY--)
@@ -198,7 +198,7 @@ public class ImageEditor
                 int amount = (int)(gradient * 255 * (indY - tx.height / 2) / (tx.height / 2));
                 if (data[index] + amount > param * 255)
                 {
-                    data_old[index] = m;
+                    data_old[index] = transparent;
                 }
                 else
                 {
@@ -215,7 +215,7 @@ public class ImageEditor
                     for (int i = indY - 1; i >= 0; i--)
                     {
                         int index2 = i * tx.width + indX;
-                        data_old[index2] = m;
+                        data_old[index2] = transparent;
                     }
                     break;
                 }
@@ -245,14 +245,14 @@ public class ImageEditor
             // Maps the column position onto the alfas array; with 3 values, the middle column uses
             // alfas[1].
             float time = 1f * (alfas.Length-1) * indX / (tx.width-1);
-            int ak = (int)Mathf.Floor(time);
-            time -= ak;
+            int alfaIndex = (int)Mathf.Floor(time);
+            time -= alfaIndex;
             
-            float percentage = alfas[ak];
+            float percentage = alfas[alfaIndex];
             
-            if(ak < 1f * (alfas.Length-1))
+            if(alfaIndex < 1f * (alfas.Length-1))
             {
-                percentage = (percentage) * (1 - time) + time * alfas[ak + 1];
+                percentage = (percentage) * (1 - time) + time * alfas[alfaIndex + 1];
             }
             percentage *= (tx.height-1);
             float alfa = 255;
@@ -266,7 +266,7 @@ public class ImageEditor
                 {
                     // 255/steps is integer division, so steps above 255 give zero and alpha stays
                     // at 255.
-                    alfa = Mathf.Clamp(alfa - 255 / ((int)steps), 0, 255);
+                    alfa = Mathf.Clamp(alfa - 255 / steps, 0, 255);
                 }
             }
         }

@@ -182,7 +182,7 @@ public class ImgLoader : MonoBehaviour
             else
             {
                 // Copied because _loader is dropped below.
-                _texture = ImageEditor.makeCopy((Texture2D)_loader.texture);
+                _texture = ImageEditor.makeCopy(_loader.texture);
                 UpdateTexturePosition();
 
                 float scale = (float)_texture.height / _texture.width;

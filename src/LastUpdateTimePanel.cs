@@ -46,21 +46,20 @@ public class LastUpdateTimePanel : MonoBehaviour, IUIUpdatable
             return elapsedSymbol;
         }
         DateTime updateTime = weatherData.UpdateTime; //last updated time 
-        // Despite its name, this value holds seconds. For example, 5400 s is 90 minutes and reads
-        // "2 hr" after rounding.
-        double minutes = (DateTime.Now - updateTime).TotalSeconds;
+        // For example, 5400 s is 90 minutes and reads "2 hr" after rounding.
+        double seconds = (DateTime.Now - updateTime).TotalSeconds;
 
-        if (minutes < 60)
+        if (seconds < 60)
         {
             elapsedSymbol = "less minute";
         }
-        else if ( (minutes/60)< 60)
+        else if ( (seconds/60)< 60)
         {
-            elapsedSymbol = Mathf.RoundToInt((float)(minutes / 60)) + " min"; //m
+            elapsedSymbol = Mathf.RoundToInt((float)(seconds / 60)) + " min"; //m
         }
         else
         {
-            elapsedSymbol = Mathf.RoundToInt((float)(minutes / 3600)) + " hr"; //h 
+            elapsedSymbol = Mathf.RoundToInt((float)(seconds / 3600)) + " hr"; //h 
         }
 
         return elapsedSymbol;

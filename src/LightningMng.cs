@@ -15,13 +15,13 @@ public class LightningMng : MonoBehaviour {
 	public GameObject _lightningPlane;
 	public DayTimeChanger _dayTime;
 	
-	private float tmp;
+	private float boltSize;
 	
 	private Vector3 sizeVec;
 	private Vector3 posVec;
 	
-	private float tmpDelay;
-	private float tmpLennght;
+	private float delayLeft;
+	private float lengthLeft;
 	
 	// Use this for initialization
 	void Start ()
@@ -42,17 +42,17 @@ public class LightningMng : MonoBehaviour {
 		_isLight=false;
 	
 		// _delay and _lenght hold (min, max) ranges in seconds.
-		tmpDelay=Random.Range(_delay.x,_delay.y);
-		tmpLennght=Random.Range(_lenght.x,_lenght.y);
+		delayLeft=Random.Range(_delay.x,_delay.y);
+		lengthLeft=Random.Range(_lenght.x,_lenght.y);
 		
 		_lightningPlane.renderer.material.mainTexture=_lightnings[Random.Range(0,_lightnings.Length)];
 		
 		
 		// The same value is used for x and y so the bolt texture is never stretched.
-		tmp=Random.Range(_textureSize.x,_textureSize.y);
+		boltSize=Random.Range(_textureSize.x,_textureSize.y);
 		
-		sizeVec.x=tmp;
-		sizeVec.y=tmp;
+		sizeVec.x=boltSize;
+		sizeVec.y=boltSize;
 		
 		_lightningPlane.transform.localScale=sizeVec;
 		
@@ -65,16 +65,16 @@ public class LightningMng : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// tmpDelay starts at 0, so the first frame goes straight to the length branch, which runs
+		// delayLeft starts at 0, so the first frame goes straight to the length branch, which runs
 		// out at once and calls Generate.
 		if(_isLightning)
 		{
-			// Delay phase: the bolt is hidden until tmpDelay reaches zero, then it is shown along
+			// Delay phase: the bolt is hidden until delayLeft reaches zero, then it is shown along
 			// with the flash.
-			if(tmpDelay>0.0f)
+			if(delayLeft>0.0f)
 			{
-				tmpDelay-=Time.deltaTime;
-				if(tmpDelay<=0.0f)
+				delayLeft-=Time.deltaTime;
+				if(delayLeft<=0.0f)
 				{
 					_lightningPlane.SetActive(true);
 					_dayTime.SetFlash(true);
@@ -85,8 +85,8 @@ public class LightningMng : MonoBehaviour {
 			{
 				// Show phase: once the length runs out, Generate hides the bolt and starts a new
 				// delay.
-				tmpLennght-=Time.deltaTime;
-				if(tmpLennght<0.0f)
+				lengthLeft-=Time.deltaTime;
+				if(lengthLeft<0.0f)
 				{
 					Generate();
 				}

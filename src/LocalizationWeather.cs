@@ -59,9 +59,7 @@ public class LocalizationWeather : MonoSingleton<LocalizationWeather>
 
     public string GetLangName()
     {
-        var lang = Application.systemLanguage.ToString();
-
-        return lang;
+        return Application.systemLanguage.ToString();
     }
 
     /// <summary>
