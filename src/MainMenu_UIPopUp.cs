@@ -18,10 +18,10 @@ public class MainMenu_UIPopUp : AnimatedPopUp
     public void OnChangeBackground()
     {
         List<string> backgrounds = ApplicationSettings.Settings.Backgrounds.Select(c => c.Name).ToList();
-        var currentBackground = ClassExtentions.NextOf(backgrounds, MonoSingleton<UserSettings>.Instance.SettingsData.Background);
-        MonoSingleton<UserSettings>.Instance.Background = currentBackground;
+        var nextBackground = ClassExtentions.NextOf(backgrounds, MonoSingleton<UserSettings>.Instance.SettingsData.Background);
+        MonoSingleton<UserSettings>.Instance.Background = nextBackground;
 
-        BackgroundButton.Value.text = MonoSingleton<LocalizationWeather>.Instance.GetPanoramaName(currentBackground);
+        BackgroundButton.Value.text = MonoSingleton<LocalizationWeather>.Instance.GetPanoramaName(nextBackground);
 
         MonoSingleton<BackgroundController>.Instance.UpdateBackground();
     }

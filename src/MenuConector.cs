@@ -20,20 +20,20 @@ public class MenuConector : MonoBehaviour
 		_mouse.clickEvent = new System.Threading.ThreadStart(Click);
 	}
 	
-	public void SetItem(MyMenuItem i)
+	public void SetItem(MyMenuItem item)
 	{
-		if(i != null)
+		if(item != null)
 		{
 			
-			_action = i.action;
-			if(i.icon != null)
+			_action = item.action;
+			if(item.icon != null)
 			{
-				_icon.renderer.material = i.icon;
+				_icon.renderer.material = item.icon;
 			}
 			// Items with no icon hide the icon object instead of keeping the previous material.
-			_icon.SetActive(i.icon != null);
-			_name.text = Localizator.GetText(i.nameVal);
-			_value.text = Localizator.GetText(i.val);
+			_icon.SetActive(item.icon != null);
+			_name.text = Localizator.GetText(item.nameVal);
+			_value.text = Localizator.GetText(item.val);
 		}
 	}
 	

@@ -113,7 +113,7 @@ public class MenuMng : MonoBehaviour {
 	
 	private float menuCahnge = 1;
 	private float velosity_2 = 0;
-	private Menu tmpMenu;
+	private Menu targetMenu;
 	private Quaternion q;
 	
 	private void CahngeMenu()
@@ -128,7 +128,7 @@ public class MenuMng : MonoBehaviour {
 		if(!updated && menuCahnge > 0.5f)
 		{
 			updated = true;
-			UpdateElements(tmpMenu);
+			UpdateElements(targetMenu);
 		}
 		pos = 0;
 		tmp = 0;
@@ -152,7 +152,7 @@ public class MenuMng : MonoBehaviour {
 	{
 		updated = false;
 		menuCahnge = 0;
-		tmpMenu = m;
+		targetMenu = m;
 	}
 	
 	private void UpdateElements(Menu m)

@@ -29,9 +29,9 @@ public class MouseEvents : MonoBehaviour {
     /// </summary>
     void OnMouseDrag()
     {
-        Vector3 a = new Vector3(Input.mousePosition.x - _startPos.x, Input.mousePosition.y - _startPos.y, 0);
+        Vector3 delta = new Vector3(Input.mousePosition.x - _startPos.x, Input.mousePosition.y - _startPos.y, 0);
 
-        transform.Translate(a / mul);
+        transform.Translate(delta / mul);
 
         _startPos = Input.mousePosition;
     }

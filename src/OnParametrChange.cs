@@ -19,14 +19,14 @@ public class OnParametrChange : MonoBehaviour
 	
 	private void Click()
 	{
-		int tmp = SettingsMng.instance().getInt(val);
-		tmp++;
+		int newValue = SettingsMng.instance().getInt(val);
+		newValue++;
 		// A stored value at or above the count, and any value at the top, wraps to 0.
-		if(tmp >= CountOfValues)
+		if(newValue >= CountOfValues)
 		{
-			tmp = 0;
+			newValue = 0;
 		}
-		SettingsMng.instance().setInt(val,tmp);
+		SettingsMng.instance().setInt(val,newValue);
 		MainThreadWorker.UpdateView();
 		WeatherMng.SetupParams();
 	}

@@ -32,16 +32,16 @@ public class OpenProvider : IWeatherProvider {
 		
 			XmlDocument xml = new XmlDocument();
 			xml.LoadXml(rezulStr);
-			XmlNodeList lList = xml.GetElementsByTagName("city");
+			XmlNodeList cityNodes = xml.GetElementsByTagName("city");
 			XmlNodeList lCountryList = xml.GetElementsByTagName("country");
 			XmlNodeList lCoordList = xml.GetElementsByTagName("coord");
 			// The city, country and coord lists are paired by index. The i-th country and coord
 			// are assumed to belong to the i-th city.
-			for(int i = 0; i < lList.Count; i++){
+			for(int i = 0; i < cityNodes.Count; i++){
 
 				CityInfo info = new CityInfo();
-				info.CityName = lList.Item(i).Attributes.GetNamedItem("name").Value;
-				info.CityID = lList.Item(i).Attributes.GetNamedItem("id").Value;
+				info.CityName = cityNodes.Item(i).Attributes.GetNamedItem("name").Value;
+				info.CityID = cityNodes.Item(i).Attributes.GetNamedItem("id").Value;
 				info.CountryName = lCountryList.Item(i).FirstChild.Value;
 				info.latitude = float.Parse(lCoordList.Item(i).Attributes.GetNamedItem("lat").Value, CultureInfo.InvariantCulture);
 				info.longitude = float.Parse(lCoordList.Item(i).Attributes.GetNamedItem("lon").Value, CultureInfo.InvariantCulture);
@@ -169,10 +169,10 @@ public class OpenProvider : IWeatherProvider {
 		// Makes up to 5 attempts. Only thrown exceptions retry. Each "break" leaves the loop once
 		// the callback has been given its result.
 		bool loop = true;
-		int test_count = 0;
+		int attemptCount = 0;
 		while(loop){
 			try{
-				test_count++;
+				attemptCount++;
 				loop = false;
 				string citySubString = string.Empty;
 				if(!info.isAutolocation){
@@ -203,10 +203,10 @@ public class OpenProvider : IWeatherProvider {
 				XmlDocument xml = new XmlDocument();
 				xml.LoadXml(rezulStr);
 				
-				XmlNodeList lList = xml.GetElementsByTagName("time");
+				XmlNodeList timeNodes = xml.GetElementsByTagName("time");
 				
 				// Too few time entries is also treated as a failed attempt and retried.
-				if(lList == null || lList.Count < 32){
+				if(timeNodes == null || timeNodes.Count < 32){
 					throw new System.NullReferenceException();
 				}
 				
@@ -226,7 +226,7 @@ public class OpenProvider : IWeatherProvider {
 				
 				
 				//currentCard
-				XmlNode time_1 = lList.Item(0);
+				XmlNode time_1 = timeNodes.Item(0);
 				WeatherCard currentCard = new WeatherCard();
 				int frcstHour = parseHour(info, time_1, currentCard);
 				
@@ -234,10 +234,10 @@ public class OpenProvider : IWeatherProvider {
 				WeatherData data = new WeatherData(info);
 				data._currentConditions = currentCard;
 				
-				WeatherCard one_hour_car = new WeatherCard();
+				WeatherCard hourCard = new WeatherCard();
 				WeatherDay day = new WeatherDay();
 				day.SetAllToNull();
-				frcstHour = parseHour(info, time_1, one_hour_car);
+				frcstHour = parseHour(info, time_1, hourCard);
 				// Decides whether the first entry is kept as its own card. Hour 12 gives 6 - 3 =
 				// 3, so mod is 1. Hour 13 gives 6 - 4 = 2, so mod is 0.
 				int mod = 6 - (frcstHour + 3)%6;
@@ -249,7 +249,7 @@ public class OpenProvider : IWeatherProvider {
 				if(mod == 1){
 					// A morning card closes the day being built: its sunrise and sunset are
 					// stored, and a new day is started.
-					if(one_hour_car.dayPeriod == DayTime.Morning){
+					if(hourCard.dayPeriod == DayTime.Morning){
 						SunsetValue lSun = SunsetMng.calcSunset(day.date, -info.longitude, info.latitude, info.UTC);
 						day.sunset = lSun.sunset;
 						day.sunrise = lSun.sunrise;
@@ -257,14 +257,14 @@ public class OpenProvider : IWeatherProvider {
 						day = new WeatherDay();
 						day.SetAllToNull();
 					}
-					day.AddCard(one_hour_car);
+					day.AddCard(hourCard);
 				}
 				// Steps two entries at a time. With mod 1 the loop starts at 1, because entry 0
 				// was already added above.
-				for(int i = mod; i < lList.Count; i+=2){
-					one_hour_car = new WeatherCard();
-					frcstHour = parseHour(info, lList.Item(i), one_hour_car);
-					if(one_hour_car.dayPeriod == DayTime.Morning){
+				for(int i = mod; i < timeNodes.Count; i+=2){
+					hourCard = new WeatherCard();
+					frcstHour = parseHour(info, timeNodes.Item(i), hourCard);
+					if(hourCard.dayPeriod == DayTime.Morning){
 						SunsetValue lSun = SunsetMng.calcSunset(day.date, -info.longitude, info.latitude, info.UTC);
 						day.sunset = lSun.sunset;
 						day.sunrise = lSun.sunrise;
@@ -272,7 +272,7 @@ public class OpenProvider : IWeatherProvider {
 						day = new WeatherDay();
 						day.SetAllToNull();
 					}
-					day.AddCard(one_hour_car);
+					day.AddCard(hourCard);
 				}
 				// The last, possibly partial, day is always stored.
 				data.setDay(day);
@@ -281,7 +281,7 @@ public class OpenProvider : IWeatherProvider {
 				loadEvent(data);
 				
 			}catch{
-				if(test_count < 5){
+				if(attemptCount < 5){
 					loop = true;
 				}else{
 					loadEvent(null);

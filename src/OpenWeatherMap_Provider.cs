@@ -85,7 +85,6 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
     /// </summary>
     private string ParseLocationNameForFind(string locationName)
     {
-        var name = locationName;
         var stringBuilder = new StringBuilder();
         var charsLocationName = locationName.ToCharArray().ToList();
         charsLocationName[0] = char.ToUpper(charsLocationName[0]);
@@ -96,8 +95,7 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
                 stringBuilder.Append('_');
             else stringBuilder.Append(currentChar);
         }
-        name = stringBuilder.ToString();
-        return name;
+        return stringBuilder.ToString();
     }
 
 
@@ -353,10 +351,10 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 				for (int j = 0; j < oldweatherDayList.Count; j++)
 				{
 
-					var oldCardTmp = oldweatherDayList[j].WeatherCardsList.FirstOrDefault(c => c.Date.Equals(time));
-					if (oldCardTmp != null)
+					var oldCard = oldweatherDayList[j].WeatherCardsList.FirstOrDefault(c => c.Date.Equals(time));
+					if (oldCard != null)
 					{
-						weatherDayList[i].AddCard(oldCardTmp);
+						weatherDayList[i].AddCard(oldCard);
 						break;
 					}
 
@@ -373,16 +371,16 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 	/// <summary>
 	/// Builds one card from a forecast time node; its period comes from the slot hour.
 	/// </summary>
-	private WeatherCard ParseNodeToWeatherCard(XmlNode firstForecast)
+	private WeatherCard ParseNodeToWeatherCard(XmlNode forecastNode)
 	{
 		var weatherCard = new WeatherCard();
 		//Calculate current time for parsing
-		var time = aWeatherTools.CalculateForecastTime(firstForecast, true);
+		var time = aWeatherTools.CalculateForecastTime(forecastNode, true);
 		//Set time on the card
 		weatherCard.SetCardTime(time.Hour);
 		weatherCard.Date = time;
 		//Loop for reading card info
-		foreach (XmlElement nodeChild in firstForecast.ChildNodes)
+		foreach (XmlElement nodeChild in forecastNode.ChildNodes)
 		{
 			switch (nodeChild.Name)
 			{
@@ -450,7 +448,6 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 	/// </summary>
 	private string ParseDescriptionInOurFormat(string description)
 	{
-		string result = string.Empty;
 		var descriptionChars = description.ToCharArray();
 		StringBuilder descriptionBuilder = new StringBuilder();
 		for (int i = 0; i < descriptionChars.Length; i++)
@@ -462,7 +459,6 @@ public class OpenWeatherMap_Provider : BaseWeatherProvider
 				continue;
 			descriptionBuilder.Append(parceChar);
 		}
-		result = descriptionBuilder.ToString();
-		return result;
+		return descriptionBuilder.ToString();
 	}
 }

@@ -16,7 +16,7 @@ public class PanelOpen : MonoBehaviour
 	/// <summary>
 	/// Starting at true means the first click moves both movers back to index 0.
 	/// </summary>
-	private bool sel = true;
+	private bool isOpen = true;
 	void Start()
 	{
 		mouse.clickEvent = click;
@@ -24,8 +24,8 @@ public class PanelOpen : MonoBehaviour
 	
 	void click()
 	{
-		sel = !sel;
-		if(sel)
+		isOpen = !isOpen;
+		if(isOpen)
 		{
 			mover_1.MoveToIndex(index_1);
 			mover_2.MoveToIndex(index_2);

@@ -15,9 +15,9 @@ public class PanoramMng : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int type = SettingsMng.instance().getInt(IntValue.SelectedBackground);
+        int index = SettingsMng.instance().getInt(IntValue.SelectedBackground);
         // The stored index must be below _panorams.Length.
-        _layerMng.SetPanoram(_panorams[type]);
+        _layerMng.SetPanoram(_panorams[index]);
     }
 
     /// <summary>
@@ -26,17 +26,17 @@ public class PanoramMng : MonoBehaviour
     /// </summary>
     public int SetNextPanoram()
     {
-        int type = SettingsMng.instance().getInt(IntValue.SelectedBackground);
-        type++;
-        if (type > _panorams.Length - 1)
+        int index = SettingsMng.instance().getInt(IntValue.SelectedBackground);
+        index++;
+        if (index > _panorams.Length - 1)
         {
-            type = 0;
+            index = 0;
         }
 
-        SettingsMng.instance().setInt(IntValue.SelectedBackground, type);
+        SettingsMng.instance().setInt(IntValue.SelectedBackground, index);
 
-        _layerMng.SetPanoram(_panorams[type]);
+        _layerMng.SetPanoram(_panorams[index]);
 
-        return type;
+        return index;
     }
 }

@@ -61,12 +61,12 @@ public class RainSnowMng : MonoBehaviour {
 		
 		// Stars dim with the shadow. With shadow 0.3 and _starShadowPower 0.5, the star colour is
 		// 0.85 grey.
-		float tmp = 1.0f - shadow* _starShadowPower;
+		float starBrightness = 1.0f - shadow* _starShadowPower;
 		
 		_color=_starMaterial.color;
-		_color.r=tmp;
-		_color.g=tmp;
-		_color.b=tmp;
+		_color.r=starBrightness;
+		_color.g=starBrightness;
+		_color.b=starBrightness;
 		_starMaterial.color = _color;
 	}
 
@@ -119,10 +119,10 @@ public class RainSnowMng : MonoBehaviour {
 						
 						_snowShadow=_currentSnow*_shadowPower;
 						
-						float tmp=_currentSnow*0.3f;
-						if(tmp>fogTarget)
+						float snowFog=_currentSnow*0.3f;
+						if(snowFog>fogTarget)
 						{
-							fogTarget=tmp;
+							fogTarget=snowFog;
 						}
 				}
 						

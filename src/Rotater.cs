@@ -5,7 +5,7 @@ public class Rotater : MonoBehaviour
 	public Transform _transform;
     
     public Vector3 _rotationVector = new Vector3(0, 0, 0);
-    Quaternion _startVector;
+    Quaternion _startRotation;
 
     /// <summary>
     /// Restores the starting rotation, so rotation resumes from it after the object is enabled
@@ -13,12 +13,12 @@ public class Rotater : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        _transform.localRotation = _startVector; 
+        _transform.localRotation = _startRotation; 
     }
     
     void Start()
     {
-        _startVector = _transform.localRotation;
+        _startRotation = _transform.localRotation;
     }
     
     void Update()

@@ -18,7 +18,7 @@ public class SelectCity : MonoBehaviour
 	private Rect background;
 	private Rect wait_pos;
 	
-	private List<CityInfo> _lst = new List<CityInfo>();
+	private List<CityInfo> _foundCities = new List<CityInfo>();
 	private string cityName = string.Empty;
 	
 	/// <summary>
@@ -53,16 +53,16 @@ public class SelectCity : MonoBehaviour
 	private void StartSearch(string name)
 	{
 		// A null list hides the old results while the new search runs. It is not an empty list.
-		_lst = null;
+		_foundCities = null;
 		showSearchIcon = true;
 		WeatherProviderMng.LoadCityList(name, new OnListLoaded(DataLoaded));
 		// Sets the baseline for the spinner's frame clock in Update.
 		start_time = System.DateTime.Now.Ticks;
 	}
 
-	private void DataLoaded(List<CityInfo> inf)
+	private void DataLoaded(List<CityInfo> cities)
 	{
-		_lst = inf;
+		_foundCities = cities;
 		showSearchIcon = false;
 	}
 	
@@ -161,9 +161,9 @@ public class SelectCity : MonoBehaviour
 				dy+=dif_h + back_pos.height;
 			}
 			
-			if(_lst != null)
+			if(_foundCities != null)
 			{
-				foreach(CityInfo inf in _lst)
+				foreach(CityInfo inf in _foundCities)
 				{
 					// Rows stack downward by button height plus dif_h. Long result lists can run
 					// past the screen bottom, since nothing scrolls.

@@ -48,11 +48,11 @@ public class SelectDayTimePanel : MonoBehaviour, IUIUpdatable
             card4=allDays[dayIndex].GetWeatherCard(layout.DayTimes[3]);
         }
 
-        WeatherCard cad = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
+        WeatherCard currentCard = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
 
         // This is -1 when the selected card's time of day is not in the layout, and -1 is still
         // passed to the highlight image.
-        var dayTimeIndex = layout.DayTimes.IndexOf(cad.DayTime);
+        var dayTimeIndex = layout.DayTimes.IndexOf(currentCard.DayTime);
 
 
         selectQuarterButtons[0].UpdateButton(card1);

@@ -43,26 +43,26 @@ public class SelectDay_Button : MonoBehaviour
 
 
         var locManager = MonoSingleton<LocalizationWeather>.Instance;
-        var morning = weatherDay.GetWeatherCard(DayTime.Day);
-        var night = weatherDay.GetWeatherCard(DayTime.Night);
+        var dayCard = weatherDay.GetWeatherCard(DayTime.Day);
+        var nightCard = weatherDay.GetWeatherCard(DayTime.Night);
 
-        var m = locManager.GetTextByString("NA");
-        var n = locManager.GetTextByString("NA");
+        var dayText = locManager.GetTextByString("NA");
+        var nightText = locManager.GetTextByString("NA");
 
-        var cap = "°";
+        var degreeSign = "°";
 
-        if (morning != null)
+        if (dayCard != null)
         {
-            m = morning.GetTemperature() > 0 ? "+"+morning.GetTemperature() : morning.GetTemperature().ToString();
+            dayText = dayCard.GetTemperature() > 0 ? "+"+dayCard.GetTemperature() : dayCard.GetTemperature().ToString();
         }
 
-        if (night != null)
+        if (nightCard != null)
         {
-            n = night.GetTemperature() > 0 ? "+" + night.GetTemperature() : night.GetTemperature().ToString();
+            nightText = nightCard.GetTemperature() > 0 ? "+" + nightCard.GetTemperature() : nightCard.GetTemperature().ToString();
         }
 
         // Index 2 puts the degree sign after both values.
-        TemperatureForecastText.text = string.Format("{0}{2} / {1}{2}", m, n,cap);
+        TemperatureForecastText.text = string.Format("{0}{2} / {1}{2}", dayText, nightText,degreeSign);
     }
 
     /// <summary>

@@ -39,8 +39,8 @@ public class SettingsButton : MonoBehaviour {
 
 
     public void OnPressButton() {
-        string tmpStr = GetNextElement(_currentText);
-        _currentText = tmpStr;
+        string nextValue = GetNextElement(_currentText);
+        _currentText = nextValue;
         Text.text = _currentText;
 
         // Type.GetType finds the enum by its plain name only because the enums sit in the global
@@ -49,15 +49,15 @@ public class SettingsButton : MonoBehaviour {
         switch (EnumName) {
             case "SpeedUnit":
                 UserSettings.Instance.SetSpeedUnits(
-                    (SpeedUnit)System.Enum.Parse(type, tmpStr));
+                    (SpeedUnit)System.Enum.Parse(type, nextValue));
                 break;
             case "TemperatureUnit":
                 UserSettings.Instance.SetTemperatureUnits(
-                    (TemperatureUnit)System.Enum.Parse(type, tmpStr));
+                    (TemperatureUnit)System.Enum.Parse(type, nextValue));
                 break;
             case "PressureUnit":
                 UserSettings.Instance.SetPreassureUnits(
-                    (PressureUnit)System.Enum.Parse(type, tmpStr));
+                    (PressureUnit)System.Enum.Parse(type, nextValue));
                 break;
         }
 
@@ -73,7 +73,6 @@ public class SettingsButton : MonoBehaviour {
     /// <param name="str"></param>
     /// <returns></returns>
     public string GetNextElement(string str) {
-        string returningStr = string.Empty;
         if (!SettingsParam.Contains(str)) {
             LogCollector.LogError("SettingsList not contains string" + str);
             return null;
@@ -82,8 +81,6 @@ public class SettingsButton : MonoBehaviour {
         int indexCurrentSetting = SettingsParam.IndexOf(str);
         // Wraps around: with ["Kmh","Ms"], "Ms" goes to "Kmh". If a value appears twice, IndexOf
         // always uses its first position.
-        returningStr = str == SettingsParam.Last() ? SettingsParam.First() : SettingsParam[indexCurrentSetting + 1];
-
-        return returningStr;
+        return str == SettingsParam.Last() ? SettingsParam.First() : SettingsParam[indexCurrentSetting + 1];
     }
 }

@@ -30,9 +30,9 @@ public class SettingsMenu_UIPopUp : AnimatedPopUp
     /// </summary>
     public void OnChangeDayLayout()
     {
-        var allList = ApplicationSettings.Settings.Layouts;
+        var allLayouts = ApplicationSettings.Settings.Layouts;
         UILayout currentValue = MonoSingleton<UserSettings>.Instance.SettingsData.UILayout;
-        UILayout next = allList.NextOf(currentValue);
+        UILayout next = allLayouts.NextOf(currentValue);
 
         MonoSingleton<UserSettings>.Instance.SettingsData.SetUILayout(next);
         MonoSingleton<UserSettings>.Instance.SaveSettingsData();
@@ -43,7 +43,7 @@ public class SettingsMenu_UIPopUp : AnimatedPopUp
 
     public void OnChangeTemperature()
     {
-        List<TemperatureUnit> allTemperatures = ((TemperatureUnit[])System.Enum.GetValues(typeof(TemperatureUnit))).Cast<TemperatureUnit>().ToList();
+        List<TemperatureUnit> allTemperatures = ((TemperatureUnit[])System.Enum.GetValues(typeof(TemperatureUnit))).ToList();
         // None is a placeholder value, not a choice, so it is removed from the cycle.
         allTemperatures.Remove(TemperatureUnit.None);
 
@@ -58,13 +58,12 @@ public class SettingsMenu_UIPopUp : AnimatedPopUp
 
     public void OnChangeSpeed()
     {
-        List<SpeedUnit> allPressure = ((SpeedUnit[])System.Enum.GetValues(typeof(SpeedUnit))).Cast<SpeedUnit>().ToList();
-        // The list is named allPressure but holds speed units; None is removed from the cycle the
-        // same way.
-        allPressure.Remove(SpeedUnit.None);
+        List<SpeedUnit> allSpeeds = ((SpeedUnit[])System.Enum.GetValues(typeof(SpeedUnit))).ToList();
+        // None is removed from the cycle the same way.
+        allSpeeds.Remove(SpeedUnit.None);
 
         SpeedUnit currentValue = MonoSingleton<UserSettings>.Instance.Speed;
-        SpeedUnit next = allPressure.NextOf(currentValue);
+        SpeedUnit next = allSpeeds.NextOf(currentValue);
 
         MonoSingleton<UserSettings>.Instance.Speed = next;
         SpeedButton.Value.text = MonoSingleton<LocalizationWeather>.Instance.GetSpeedUnits(next);
@@ -74,7 +73,7 @@ public class SettingsMenu_UIPopUp : AnimatedPopUp
 
     public void OnChangePressure()
     {
-        List<PressureUnit> allPressure = ((PressureUnit[])System.Enum.GetValues(typeof(PressureUnit))).Cast<PressureUnit>().ToList();
+        List<PressureUnit> allPressure = ((PressureUnit[])System.Enum.GetValues(typeof(PressureUnit))).ToList();
         allPressure.Remove(PressureUnit.None);
 
         PressureUnit currentValue = MonoSingleton<UserSettings>.Instance.Pressure;

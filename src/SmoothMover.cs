@@ -57,11 +57,11 @@ public class SmoothMover : MonoBehaviour
 		_mouse.upEvent = new MouseEvent(onUp);
 		if(_listner != null)
 		{
-			int a = findTargetPos();
-			if( a != _prevPos)
+			int newPos = findTargetPos();
+			if( newPos != _prevPos)
 			{
-				_prevPos = a;
-				_listner.onPositionChange(a);
+				_prevPos = newPos;
+				_listner.onPositionChange(newPos);
 			}
 		}
 	}
@@ -171,11 +171,11 @@ public class SmoothMover : MonoBehaviour
 			currentPos = Mathf.SmoothDamp(currentPos,targetPos,ref _velosity,slideTime);
 			if(_listner != null)
 			{
-				int a = findTargetPos();
-				if( a != _prevPos)
+				int newPos = findTargetPos();
+				if( newPos != _prevPos)
 				{
-					_prevPos = a;
-					_listner.onPositionChange(a);
+					_prevPos = newPos;
+					_listner.onPositionChange(newPos);
 				}
 			}
 			

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SnowMng : MonoBehaviour {
 	public GameObject _snowflake;
-	private float _T;
+	private float _elapsed;
 	public float _timeT=0.1f;
 	
 	// Use this for initialization
@@ -18,21 +18,21 @@ public class SnowMng : MonoBehaviour {
 	void Update () {			
 		if(_timeT>0)
 		{
-			_T+=Time.deltaTime;	
+			_elapsed+=Time.deltaTime;	
 			// The while loop spawns several flakes in one long frame, so the average rate does not
 			// depend on the frame rate.
-			while(_T>_timeT)
+			while(_elapsed>_timeT)
 			{								
-				GameObject obj =(GameObject)Instantiate(_snowflake,gameObject.transform.position,Quaternion.identity);
+				GameObject flake =(GameObject)Instantiate(_snowflake,gameObject.transform.position,Quaternion.identity);
 				float size = Random.Range(0.005f,0.020f);
 			    // Moves the flake to a random world x between -10 and 4, whatever the spawner's
 			    // own x is.
-			    obj.transform.Translate(-10 - obj.transform.position.x + 14 * Random.Range(0f, 1f), 0, 0);
-				obj.transform.localScale=new Vector3(size,size);
-				obj.transform.parent=gameObject.transform;
+			    flake.transform.Translate(-10 - flake.transform.position.x + 14 * Random.Range(0f, 1f), 0, 0);
+				flake.transform.localScale=new Vector3(size,size);
+				flake.transform.parent=gameObject.transform;
 				
 				// Keeps the leftover time for the next frame instead of dropping it.
-				_T-=_timeT;
+				_elapsed-=_timeT;
 			}	
 		}
 	}

@@ -29,10 +29,10 @@ public class StandartWeatherMng : IWeatherMng
 				
 				for(int i=0;i<=max_id;i++)
 				{	
-					WeatherData tmp_data = WeatherData.Load(i);
-					if(tmp_data!=null)
+					WeatherData data = WeatherData.Load(i);
+					if(data!=null)
 					{
-						_list.Add(tmp_data);
+						_list.Add(data);
 					}
 				}
 			}	

@@ -34,10 +34,10 @@ public class SunMoon : MonoBehaviour, IUIUpdatable
             return;
         }
 
-        DayTimeRatio sunDayTime = ApplicationSettings.Settings.SunRatio.First(c=> c.DayTime.Equals(currentCard.DayTime));
-        DayTimeRatio moonDayTime = ApplicationSettings.Settings.MoonRatio.First(c => c.DayTime.Equals(currentCard.DayTime));
+        DayTimeRatio sunRatio = ApplicationSettings.Settings.SunRatio.First(c=> c.DayTime.Equals(currentCard.DayTime));
+        DayTimeRatio moonRatio = ApplicationSettings.Settings.MoonRatio.First(c => c.DayTime.Equals(currentCard.DayTime));
 
-        SunCurveMover.SetObjectPosition(sunDayTime.RatioValue, sunDayTime.DayTime);
-        MoonCurveMover.SetObjectPosition(moonDayTime.RatioValue, moonDayTime.DayTime);
+        SunCurveMover.SetObjectPosition(sunRatio.RatioValue, sunRatio.DayTime);
+        MoonCurveMover.SetObjectPosition(moonRatio.RatioValue, moonRatio.DayTime);
     }
 }

@@ -71,15 +71,15 @@ public class SunsetMng {
 	 * */
 	private static MINI_SUN_VALUE MINI_SUN( double T)
 	{
-		double T0;
+		double SIN_EPS;
 		double TWOPI;
-		double SEC;
-		double M;
+		double RM;
+		double DLM;
 		double LP;
 		double SIN_L;
 		double COS_L;
-		double COS_E;
-		double SIN_E;
+		double COS_EPS;
+		double SIN_DEC;
 		double RHO;
 		double Y;
 		double DEC;
@@ -87,19 +87,19 @@ public class SunsetMng {
 		
 		// T is in Julian centuries from MJD 51544.5. Returns declination in degrees and right
 		// ascension in hours, in [0,24).
-		T0= 0.39778;
+		SIN_EPS= 0.39778;
 		TWOPI= 6.283185307;
-		SEC= TWOPI*FRAC(0.993133+99.997361*T);
-		M= 0.0+6893.0*Math.Sin(SEC)+72.0*Math.Sin (2.0*SEC);
-		LP= TWOPI*FRAC(0.7859453+SEC/(TWOPI)+(6191.2*T+M)/1296000.0);
+		RM= TWOPI*FRAC(0.993133+99.997361*T);
+		DLM= 0.0+6893.0*Math.Sin(RM)+72.0*Math.Sin (2.0*RM);
+		LP= TWOPI*FRAC(0.7859453+RM/(TWOPI)+(6191.2*T+DLM)/1296000.0);
 		SIN_L= Math.Sin(LP);
 		COS_L= Math.Cos(LP);
-		COS_E =0.91748;
-		Y= COS_E*SIN_L;
-		SIN_E =T0*SIN_L;
-		RHO= Math.Pow(1.0-SIN_E*SIN_E,0.5);
+		COS_EPS =0.91748;
+		Y= COS_EPS*SIN_L;
+		SIN_DEC =SIN_EPS*SIN_L;
+		RHO= Math.Pow(1.0-SIN_DEC*SIN_DEC,0.5);
 		
-		DEC=360.0/TWOPI*Math.Atan(SIN_E/RHO);
+		DEC=360.0/TWOPI*Math.Atan(SIN_DEC/RHO);
 		RA=48.0/TWOPI*Math.Atan(Y/(COS_L+RHO));
 		if (RA<0.0) RA= RA+24.0;
 		
@@ -244,10 +244,10 @@ public class SunsetMng {
 		const double SUN_ANG=-0.8333333333333334; // -(50.0/60.0);
 		double A0 = SN( SUN_ANG );
 		
-		double TPSI, SPSI;
+		double CPSI, SPSI;
 		double HMINUS, H0, HPLUS;
 		
-		double GAM1, GAM2;
+		double SUNRISE, SUNSET;
 		double HOUR1;
 		QUAD_VALUE qv;
 		
@@ -259,28 +259,28 @@ public class SunsetMng {
 		double PSI = latitude;
 		// The UTC offset is turned into a fraction of a day so the hour grid is in local time. For
 		// example, an offset of 3 gives 0.125.
-		double PSI0 = 1.0 * UTC / 24.0 ;
+		double ZONE = 1.0 * UTC / 24.0 ;
 
 		
 		// LMST treats LAMBDA as west-positive, so the sign of longitude decides the direction.
 		double LAMBDA = longitude;
-		double DAY = MJD(d)-PSI0;
-		TPSI =CS(PSI);
+		double DAY = MJD(d)-ZONE;
+		CPSI =CS(PSI);
 		SPSI =SN(PSI);
 		
 		HOUR1=1.0;
-		HMINUS=SIN_ALT(DAY,HOUR1-1-(0.0), LAMBDA, TPSI, SPSI) - A0;
+		HMINUS=SIN_ALT(DAY,HOUR1-1-(0.0), LAMBDA, CPSI, SPSI) - A0;
 		EXISTS=(HMINUS>0.0);
 		RISES=false;
 		SETS=false;
-		GAM1=0.0;
-		GAM2=0.0;
+		SUNRISE=0.0;
+		SUNSET=0.0;
 		// Scans the day in 2-hour windows centred on hours 1, 3, …, 23. It stops early once both a
 		// rise and a set have been found.
 		do
 		{
-			H0=SIN_ALT(DAY, HOUR1, LAMBDA, TPSI,SPSI) - A0;
-			HPLUS=SIN_ALT(DAY, HOUR1+1, LAMBDA, TPSI,SPSI) - A0;
+			H0=SIN_ALT(DAY, HOUR1, LAMBDA, CPSI,SPSI) - A0;
+			HPLUS=SIN_ALT(DAY, HOUR1+1, LAMBDA, CPSI,SPSI) - A0;
 			qv = QUAD (HMINUS,H0,HPLUS);
 			switch (qv.NZ) {
 				case 1: 
@@ -288,12 +288,12 @@ public class SunsetMng {
 					// With one crossing, it is a rise if the window started below the horizon.
 					if (HMINUS<0.0)
 					{
-						GAM1=HOUR1+qv.ZERO1;
+						SUNRISE=HOUR1+qv.ZERO1;
 						RISES=true;
 					}
 					else
 					{
-						GAM2=HOUR1+qv.ZERO1;
+						SUNSET=HOUR1+qv.ZERO1;
 						SETS=true;
 					}
 					break;
@@ -304,13 +304,13 @@ public class SunsetMng {
 					// rises (ZERO2).
 					if (qv.YE<0.0)
 					{
-						GAM1=HOUR1+qv.ZERO2;
-						GAM2=HOUR1+qv.ZERO1;
+						SUNRISE=HOUR1+qv.ZERO2;
+						SUNSET=HOUR1+qv.ZERO1;
 					}
 					else
 					{
-						GAM1=HOUR1+qv.ZERO1;
-						GAM2=HOUR1+qv.ZERO2;
+						SUNRISE=HOUR1+qv.ZERO1;
+						SUNSET=HOUR1+qv.ZERO2;
 					}
 					RISES=true;
 					SETS=true;
@@ -328,12 +328,12 @@ public class SunsetMng {
 		if (RISES || SETS)
 		{
 			if (RISES) {
-				sv.sunrise = WHM (GAM1);
+				sv.sunrise = WHM (SUNRISE);
 			}  else {
 				sv.sunrise = "----- ";
 			}
 			if (SETS) {
-				sv.sunset = WHM(GAM2);
+				sv.sunset = WHM(SUNSET);
 			} else {
 				sv.sunset = "----- ";
 			}

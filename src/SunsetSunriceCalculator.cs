@@ -46,8 +46,7 @@ static double MJD(DateTime d){
 	ymd = 365.0 * YEAR1 - 679004.0; 
 	
 	// The result is a whole-day count, midnight at the start of the date, with no time of day.
-	double MJDC = ymd+LEAP+TRUNC(30.6001*(MONTH1+1.0))+DAY1;
-	return MJDC;	
+	return ymd+LEAP+TRUNC(30.6001*(MONTH1+1.0))+DAY1;
 }
 
 static double FRAC(double X){
@@ -191,20 +190,20 @@ public static SunsetValue Calculate(DateTime d, double longitude, double latitud
 	double ALPHA = SN(-50.0 / 60.0);    
 	
 	//            longitude & latitude
-	double     COLAMBDA = longitude;
-	double     COPHI = latitude;
+	double     LAMBDA = longitude;
+	double     PHI = latitude;
 	
 	//                               --- current month, day, year ---                       
 	double BEGIN_MJD = MJD(d) - (1.0*UTC/24.0);
 	
 	
 	//                 ---  sin(phi), cos(phi) ---
-	double SPHI = SN(COPHI) ;
-	double CPHI = CS(COPHI) ;
+	double SPHI = SN(PHI) ;
+	double CPHI = CS(PHI) ;
 	
 	// The start-of-day altitude sample; its sign decides "always visible" or "invisible" when no
 	// crossing is found.
-	double sin_alt = SIN_ALT(BEGIN_MJD,1.0-1.0,COLAMBDA,CPHI,SPHI);
+	double sin_alt = SIN_ALT(BEGIN_MJD,1.0-1.0,LAMBDA,CPHI,SPHI);
 
 	// A crossing is measured against an altitude of -50 arcminutes, the same threshold as ALPHA.
 	double SS = sin_alt-ALPHA;
@@ -212,7 +211,7 @@ public static SunsetValue Calculate(DateTime d, double longitude, double latitud
 	bool IS_SUNRISE = SS > 0.0;
 	
 	
-	bool NORISE = false, NOSET = false;
+	bool RISES = false, SETS = false;
 	double SUNRISE = 0.0 ;
 	double SUNSET = 0.0;
 	// Steps two hours at a time, covering hours 0 to 24 with windows (I-1, I, I+1). SS carries the
@@ -220,21 +219,20 @@ public static SunsetValue Calculate(DateTime d, double longitude, double latitud
 	for(double I=1.0;I<=24.0-1.0;I+=2.0){
 	
 		// let SZ, SX be SS(h) for  h = I, I + 1
- 		double SZ = SIN_ALT(BEGIN_MJD,I,COLAMBDA,CPHI,SPHI)-ALPHA;
-		double SX = SIN_ALT(BEGIN_MJD,I+1.0,COLAMBDA,CPHI,SPHI)-ALPHA;
+ 		double SZ = SIN_ALT(BEGIN_MJD,I,LAMBDA,CPHI,SPHI)-ALPHA;
+		double SX = SIN_ALT(BEGIN_MJD,I+1.0,LAMBDA,CPHI,SPHI)-ALPHA;
 		QUAD_VALUE q = QUAD(SS,SZ,SX);
 		
 		switch(q.NZ){
 			case 1:
-				// Rising from below the horizon means a sunrise. Despite their names, NORISE and
-				// NOSET mean "found".
+				// Rising from below the horizon means a sunrise.
 				if(SS < 0){
 					SUNRISE=I+q.ZERO1;
-					NORISE = true;
+					RISES = true;
 				}
 				else{
 					SUNSET=I+q.ZERO1;
-					NOSET = true;
+					SETS = true;
 				}
 				break;
 				
@@ -250,8 +248,8 @@ public static SunsetValue Calculate(DateTime d, double longitude, double latitud
 					SUNRISE=I+q.ZERO1;
 					SUNSET=I+q.ZERO2;
 				}
-				NORISE = true;
-				NOSET  = true;
+				RISES = true;
+				SETS  = true;
 				break;
 		}
 		SS = SX;
@@ -259,20 +257,20 @@ public static SunsetValue Calculate(DateTime d, double longitude, double latitud
 	//  SUNRISE/SUNSET FLAGS
 		
 				
-	if(NORISE && NOSET) break;
+	if(RISES && SETS) break;
 		
 		
 	}
 	
 	
 	SunsetValue returnValue = new SunsetValue();
-	if(NORISE || NOSET){
-		if(NORISE){
+	if(RISES || SETS){
+		if(RISES){
 			returnValue.sunrise = WHM(SUNRISE);
 		}else{
 			returnValue.sunrise = "----- ";
 		}
-		if(NOSET){
+		if(SETS){
 			returnValue.sunset = WHM(SUNSET);
 		}else{
 			returnValue.sunset = "----- ";
