@@ -56,8 +56,7 @@ public class TopPanelFreeResizer : MonoBehaviour
         {
             dpiMod = 240;
         }
-        float mod = currentDPI / dpiMod;
-        return mod;
+        return currentDPI / dpiMod;
     }
 
 }

@@ -24,9 +24,9 @@ public class TopPanelMng : MonoBehaviour
 		
 		_mover.UpdatePosition();
 		
-		MoverResizer r = GetComponent<MoverResizer>();
-		r.minValue+= BanerMng.GetBanerDy();
-		r.maxValue+= BanerMng.GetBanerDy();
+		MoverResizer resizer = GetComponent<MoverResizer>();
+		resizer.minValue+= BanerMng.GetBanerDy();
+		resizer.maxValue+= BanerMng.GetBanerDy();
 	}
 	public void SetWeather(WeatherData weather)
 	{
@@ -70,15 +70,15 @@ public class TopPanelMng : MonoBehaviour
 			}else{
 				_barometr.SetValue(string.Empty);
 			}
-			string w = card.getWind();
-			if(w != null)
+			string wind = card.getWind();
+			if(wind != null)
 			{
 				// The direction is shown as a separate first line only when it is present.
 				if(card.windDirection != string.Empty)
 				{
-					_wind.SetValue( card.windDirection,w, card.getWindUnit());
+					_wind.SetValue( card.windDirection,wind, card.getWindUnit());
 				}else{
-					_wind.SetValue( w, card.getWindUnit());
+					_wind.SetValue( wind, card.getWindUnit());
 				}
 			}else{
 				_wind.SetValue(string.Empty);

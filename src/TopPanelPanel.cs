@@ -21,11 +21,11 @@ public class TopPanelPanel : MonoBehaviour, IUIUpdatable
 
     public void UpdateUI()
     {
-        WeatherCard cc = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
-        UpdateWindText(cc);
-        UpdatePressureText(cc);
-        UpdateSunsetSunriseText(cc);
-        UpdateHumidityText(cc);
+        WeatherCard currentCard = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
+        UpdateWindText(currentCard);
+        UpdatePressureText(currentCard);
+        UpdateSunsetSunriseText(currentCard);
+        UpdateHumidityText(currentCard);
     }
 
     public void UpdateWindText(WeatherCard weatherCard)

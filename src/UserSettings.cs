@@ -123,8 +123,7 @@ public class UserSettings : MonoSingleton<UserSettings> {
     }
 
     public LocationData LoadLocation() {
-        var json = PlayerPrefsSerializer.LoadLocationDataFromJSON();
-        return json;
+        return PlayerPrefsSerializer.LoadLocationDataFromJSON();
     }
 
     #endregion
@@ -138,11 +137,9 @@ public class UserSettings : MonoSingleton<UserSettings> {
     public SettingsData LoadSettingsData() {
         JSONObject jsonData = PersistentDataTool.LoadJSONSettingsData();
 
-        var settingsdata = jsonData == null
+        return jsonData == null
             ? SettingsData.GetDefaultData()
             : WeatherDataJSONTool.ParseJSONToSettingsObject(jsonData);
-
-        return settingsdata;
     }
 
     /// <summary>
@@ -176,8 +173,7 @@ public class UserSettings : MonoSingleton<UserSettings> {
     /// passed.
     /// </summary>
     public WeatherData LoadWeatherData(LocationData locationData) {
-        WeatherData weatherData = PlayerPrefsSerializer.LoadWeatherDataFromJSON();
-        return weatherData;
+        return PlayerPrefsSerializer.LoadWeatherDataFromJSON();
     }
 
     #endregion

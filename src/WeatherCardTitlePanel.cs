@@ -26,18 +26,16 @@ public class WeatherCardTitlePanel : MonoBehaviour, IUIUpdatable
 
     public void UpdateUI()
     {
-        WeatherCard currentCad = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
-        if (currentCad == null) 
+        WeatherCard currentCard = MonoSingleton<WeatherManager>.Instance.CurrentWeatherCard;
+        if (currentCard == null) 
         {
             return;
         }
-        string descrOfCurrDay = GetStringDayDescription(currentCad);
-        DayDiscription.text = descrOfCurrDay;
+        DayDiscription.text = GetStringDayDescription(currentCard);
     }
 
     public string GetStringDayDescription(WeatherCard card)
     {
-        string dayDescription = string.Empty;
         string strDay = string.Empty;
         // Any date but today and tomorrow leaves strDay empty, and the string starts with a space.
         DateTime todaysDate = DateTime.Now.Date;
@@ -56,8 +54,7 @@ public class WeatherCardTitlePanel : MonoBehaviour, IUIUpdatable
         string month = MonoSingleton<LocalizationWeather>.Instance.GetTextByString("mon_" + card.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         string numday = card.Date.ToString("dd"); 
 
-       dayDescription =  string.Format("{0} {1} {2}, {3}", strDay, numday, month, currDayPart);
-        return dayDescription;
+        return string.Format("{0} {1} {2}, {3}", strDay, numday, month, currDayPart);
 
     }
 

@@ -11,10 +11,10 @@ public class WeatherCardTitle_UIPanel : BaseUpdatableUI {
     /// through the key "mon_" plus the English month name in lower case.
     /// </summary>
     public void Start() {
-       var d = LocalizationWeather.Instance.GetTextByString("today_day");
+       var today = LocalizationWeather.Instance.GetTextByString("today_day");
         var mon = LocalizationWeather.Instance.GetTextByString("mon_" + DateTime.Now.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         var day = DateTime.Now.ToString("dd");
-        DayDiscription.text = $"{d} {day} {mon}";
+        DayDiscription.text = $"{today} {day} {mon}";
     }
 
     public override IEnumerator UpdateUI() {
@@ -23,12 +23,10 @@ public class WeatherCardTitle_UIPanel : BaseUpdatableUI {
             yield break;
         }
 
-        string dayDayscription = GetStringDayDescription(weathercard);
-        DayDiscription.text = dayDayscription;
+        DayDiscription.text = GetStringDayDescription(weathercard);
     }
 
     public string GetStringDayDescription(WeatherCard card) {
-        string strDescription = string.Empty;
         string day = string.Empty;
         int todayDayOfYear = DateTime.Now.DayOfYear;
         // Compares only the day of the year, so a card from the same date in another year also
@@ -47,8 +45,7 @@ public class WeatherCardTitle_UIPanel : BaseUpdatableUI {
         var mon = LocalizationWeather.Instance.GetTextByString("mon_" + card.Date.ToString("MMMM", CultureInfo.InvariantCulture).ToLower());
         var cardday = card.Date.ToString("dd");
 
-        strDescription = string.Format("{0} {1} {2}, {3}", day, cardday, mon, TimeOfDay);
-        return strDescription;
+        return string.Format("{0} {1} {2}, {3}", day, cardday, mon, TimeOfDay);
     }
 
     public void LockPanel() {

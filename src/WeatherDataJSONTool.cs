@@ -101,8 +101,7 @@ public class WeatherDataJSONTool{
 		}
 		
 		LocationData locationData = ParseLocationDataFromJSON ((JSONObject)jsonObject.get ("location"));
-		WeatherData resultWeatherData = new WeatherData(updateTime,locationData, weatherDaysList);
-		return resultWeatherData;
+		return new WeatherData(updateTime,locationData, weatherDaysList);
 	}
 	public static LocationData ParseLocationDataFromJSON(JSONObject jsonObject){
 		LocationData locationInfo = null;
@@ -131,7 +130,7 @@ public class WeatherDataJSONTool{
 	}
 	private static WeatherDay ParseWeatherDayFromJSON(JSONObject jsonObject){
 		WeatherDay weatherDay = new WeatherDay();
-		string updateTimeStr = (string)jsonObject.get ("date");
+		string dayDateStr = (string)jsonObject.get ("date");
 		string sunrise = (string)jsonObject.get ("sunrise");
 		string sunset = (string)jsonObject.get ("sunset");
 		JSONArray weatherCardsJsonArray = (JSONArray)jsonObject.get ("weathercards");
@@ -146,7 +145,7 @@ public class WeatherDataJSONTool{
 		}
 		weatherDay.WeatherCardsList = weatherCardList;
 
-		weatherDay.DayDate = DateTime.ParseExact (updateTimeStr, TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+		weatherDay.DayDate = DateTime.ParseExact (dayDateStr, TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 		weatherDay.SunriseTime = sunrise;
 		weatherDay.SunsetTime = sunset;
 		return weatherDay;
@@ -154,8 +153,8 @@ public class WeatherDataJSONTool{
 	private static WeatherCard ParseWeatherCardFromJSON(JSONObject jsonObject){
 		try{
 		WeatherCard weatherCard = new WeatherCard();
-		string updateTimeStr = (string)jsonObject.get ("date");
-		DateTime updateTime = DateTime.ParseExact (updateTimeStr, TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+		string dateStr = (string)jsonObject.get ("date");
+		DateTime date = DateTime.ParseExact (dateStr, TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 		DayTime dayTime = (DayTime)Enum.Parse(typeof(DayTime), (string)jsonObject.get ("daytime"));
 		int humidity = int.Parse((string)jsonObject.get ("humidity"));
 		float pressure = float.Parse((string)jsonObject.get ("pressure"));
@@ -169,7 +168,7 @@ public class WeatherDataJSONTool{
 		// bool.ToString gives "True" or "False", and bool.Parse accepts these case-insensitively.
 		bool islighting = bool.Parse((string)jsonObject.get ("islighting"));
 
-		weatherCard.Date = updateTime;
+		weatherCard.Date = date;
 		weatherCard.DayTime = dayTime;
 		weatherCard.Temperature = temperature;
 		weatherCard.Pressure = pressure;
@@ -213,12 +212,11 @@ public class WeatherDataJSONTool{
 		// If the key was omitted on save, this receives null. The resulting exception is caught
 		// inside and yields a null CurrentLocation.
 		LocationData current = ParseLocationDataFromJSON (currentLocationData);
-		LocationSettingsData data = new LocationSettingsData (){
+		return new LocationSettingsData (){
 			CurrentLocation = current,
 			LastLocations = lastLocationsList, 
 			FavouriteLocations = favouriteLocationsList
 		};
-		return data;
 	}
 
 	public static JSONObject ParseSettingsDataToJSON(SettingsData data){

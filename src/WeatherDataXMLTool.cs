@@ -115,14 +115,13 @@ public class WeatherDataXMLTool {
 		float longitude = float.Parse (cityInfo.Attributes.GetNamedItem ("longitude").Value);
 		float utc = float.Parse (cityInfo.Attributes.GetNamedItem ("utc").Value);
 		
-		LocationData location = new LocationData {
+		return new LocationData {
 			Name = cityName,
 			Country = countryName,
 			Latitude = latitude,
 			Longitude = longitude,
 			UTC = utc
 		};
-		return location;
 	}
 
 
@@ -229,12 +228,11 @@ public class WeatherDataXMLTool {
 			weatherDaysList.Add (weatherDay);
 		}
 		
-		WeatherData resultWeatherData = new WeatherData(updateTime,locationData, weatherDaysList);
-		return resultWeatherData;
+		return new WeatherData(updateTime,locationData, weatherDaysList);
 	}
 	
 	private static WeatherDay ParseXMLElementInWeatherDay(XmlElement weatherdayElement){
-		DateTime updateTime = DateTime.Parse (weatherdayElement ["DayDate"].Attributes.GetNamedItem ("date").Value);
+		DateTime dayDate = DateTime.Parse (weatherdayElement ["DayDate"].Attributes.GetNamedItem ("date").Value);
 		string sunrise = weatherdayElement ["Sunrise"].Attributes.GetNamedItem ("time").Value;
 		
 		string sunset = weatherdayElement ["Sunset"].Attributes.GetNamedItem ("time").Value;
@@ -247,7 +245,7 @@ public class WeatherDataXMLTool {
 		}
 		
 		WeatherDay weatherDay = new WeatherDay ();
-		weatherDay.DayDate = updateTime;
+		weatherDay.DayDate = dayDate;
 		weatherDay.SunriseTime = sunrise;
 		weatherDay.SunsetTime = sunset;
 		weatherDay.WeatherCardsList = weatherCardList;
@@ -255,7 +253,7 @@ public class WeatherDataXMLTool {
 		return weatherDay;
 	}
 	private static WeatherCard ParseXMLElementInWeatherCard(XmlElement weathercardElement){
-		DateTime updateTime = DateTime.Parse (weathercardElement.Attributes.GetNamedItem ("date").Value);
+		DateTime date = DateTime.Parse (weathercardElement.Attributes.GetNamedItem ("date").Value);
 		DayTime dayTime = (DayTime)System.Enum.Parse(typeof(DayTime),weathercardElement.Attributes.GetNamedItem ("daytime").Value);
 		string description = weathercardElement.Attributes.GetNamedItem ("description").Value;
 		int temperature = Int32.Parse (weathercardElement.Attributes.GetNamedItem ("temperature").Value);
@@ -268,8 +266,8 @@ public class WeatherDataXMLTool {
 		CloudType cloudType = (CloudType)System.Enum.Parse (typeof(CloudType), weathercardElement.Attributes.GetNamedItem ("cloudType").Value);
 		PrecipitationType precipitationType = (PrecipitationType)System.Enum.Parse (typeof(PrecipitationType), weathercardElement.Attributes.GetNamedItem ("precipitationType").Value);
 		
-		WeatherCard weatherCard = new WeatherCard {
-			Date = updateTime,
+		return new WeatherCard {
+			Date = date,
 			DayTime = dayTime,
 			Description = description,
 			Temperature = temperature,
@@ -282,6 +280,5 @@ public class WeatherDataXMLTool {
 			CloudType = cloudType,
 			PrecipitationType = precipitationType
 		};
-		return weatherCard;
 	}
 }

@@ -69,9 +69,9 @@ public class WeatherDay
     /// <summary>
     /// Returns null when no card has that day time.
     /// </summary>
-    public WeatherCard GetWeatherCard(DayTime dayTimeIndex)
+    public WeatherCard GetWeatherCard(DayTime dayTime)
     {
-        return WeatherCardsList.FirstOrDefault(c => c != null && c.DayTime == dayTimeIndex);
+        return WeatherCardsList.FirstOrDefault(c => c != null && c.DayTime == dayTime);
     }
     public void AddCard(WeatherCard card)
     {

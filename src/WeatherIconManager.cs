@@ -13,11 +13,11 @@ public class WeatherIconManager : MonoSingleton<WeatherIconManager>
     public Sprite GetDayIcon(WeatherDay day)
     {
         Sprite result = iconNA;
-        WeatherCard morningCad= day?.GetWeatherCard(DayTime.Day)??day?.GetFirstNotNullableCard(); 
-        if (day != null && morningCad!=null)
+        WeatherCard dayCard= day?.GetWeatherCard(DayTime.Day)??day?.GetFirstNotNullableCard(); 
+        if (day != null && dayCard!=null)
         {
 
-            result = GetIcon(morningCad);
+            result = GetIcon(dayCard);
         }
 
         return result;

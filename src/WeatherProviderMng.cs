@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public static class WeatherProviderMng {
 
-	private static IWeatherProvider _prv = new OpenProvider();
+	private static IWeatherProvider _provider = new OpenProvider();
 
 	public static void LoadCityList(String cityName, OnListLoaded loadEvent){
 		
@@ -27,8 +27,8 @@ public static class WeatherProviderMng {
 	private static OnListLoaded _loadEvent;
 	
 	private static void LoadCityList() {
-		_prv = new OpenProvider();
-		_prv.LoadCityList(_cityName, _loadEvent);
+		_provider = new OpenProvider();
+		_provider.LoadCityList(_cityName, _loadEvent);
 		// Clears the handle so the next request does not try to abort a thread that has finished;
 		// a handle that a newer request has set already is kept.
 		Interlocked.CompareExchange(ref _th, null, Thread.CurrentThread);
@@ -37,12 +37,12 @@ public static class WeatherProviderMng {
 	private static Thread _th;
 	
 	private static CityInfo _info;
-	private static OnWeatherLoaded _loadEvent2;
+	private static OnWeatherLoaded _weatherLoadEvent;
 	
 	public static void LoadWeatherData(CityInfo info, OnWeatherLoaded loadEvent){
 		
 		_info = info;
-		_loadEvent2 = loadEvent;
+		_weatherLoadEvent = loadEvent;
 		if(_th != null){
 			StopLoad();
 		}
@@ -54,16 +54,16 @@ public static class WeatherProviderMng {
 	}
 	
 	private static void LoadWeatherData() {
-		_prv = new OpenProvider();
-		_prv.LoadWeatherData(_info, _loadEvent2);
+		_provider = new OpenProvider();
+		_provider.LoadWeatherData(_info, _weatherLoadEvent);
 		Interlocked.CompareExchange(ref _th, null, Thread.CurrentThread);
 	}
 	
 	public static void StopLoad(){
-		if (_prv != null) {
-			_prv.StopLoad ();
+		if (_provider != null) {
+			_provider.StopLoad ();
 		}
-		_prv = null;
+		_provider = null;
 		if (_th != null) {			
 			try{
 				// Errors from Abort are swallowed so that starting a new request is never blocked.

@@ -89,7 +89,7 @@ public class WeatherUpdater : MonoBehaviour
     void ChangeTime(int day, int partOfDay)
     {
         WeatherDay weatherDay = null;
-        WeatherCard w = null;
+        WeatherCard card = null;
 
         // The panels get the data before the null check below, so they also receive a null _data.
         topPanel.SetWeather(_data);
@@ -114,30 +114,30 @@ public class WeatherUpdater : MonoBehaviour
 				// Emission is turned off first and comes back on only when the part of the day has
 				// no card.
 				_unknownData.emissionRate = 0;
-                // Part of day: 0 morning, 1 day, 2 evening, 3 night; any other value leaves w
+                // Part of day: 0 morning, 1 day, 2 evening, 3 night; any other value leaves card
                 // null.
                 switch (partOfDay)
                 {
                     case 0:
-                        w = weatherDay.morning;
+                        card = weatherDay.morning;
                         break;
                     case 1:
-                        w = weatherDay.day;
+                        card = weatherDay.day;
                         break;
                     case 2:
-                        w = weatherDay.evening;
+                        card = weatherDay.evening;
                         break;
                     case 3:
-                        w = weatherDay.night;
+                        card = weatherDay.night;
                         break;
                     default:
                         break;
                 }
-				if (w == null)
+				if (card == null)
 					_unknownData.emissionRate = _unknowDataEmisionRate;
 				
-                topPanel.SetWeatherCard(w);
-                _weatherSwitcher.SetWeather(w);
+                topPanel.SetWeatherCard(card);
+                _weatherSwitcher.SetWeather(card);
             }
             else
             {
@@ -156,17 +156,17 @@ public class WeatherUpdater : MonoBehaviour
             _weatherSwitcher.SetWeather(null);
 			_unknownData.emissionRate = _unknowDataEmisionRate;
         }
-        if (w != null)
+        if (card != null)
         {
             termometrMesh.gameObject.SetActive(true);
-            int temp = w.getTemperche();
+            int temp = card.getTemperche();
             string t = temp.ToString();
             // Positive temperatures get an explicit '+'; zero and negative values do not, for
             // example 5 gives "+5" and -3 gives "-3".
-            if (w.getTemperche() > 0)
+            if (card.getTemperche() > 0)
                 t = "+" + t;
 
-            t += w.getTempercheEd();
+            t += card.getTempercheEd();
 
             termometr.text = t;
         }

@@ -50,21 +50,21 @@ public class WebMng
                 dataStream = response.GetResponseStream();
                 int bufferSize = 1024;
                 byte[] buffer = new byte[bufferSize];
-                List<byte> buffer1 = new List<byte>();
+                List<byte> responseBytes = new List<byte>();
                 int l = -1;
                 int total = 0;
                 while ((l = dataStream.Read(buffer, 0, bufferSize)) > 0)
                 {
                     total += l;
-                    buffer1.AddRange(buffer.Take(l));
+                    responseBytes.AddRange(buffer.Take(l));
                 }
 
                 dataStream.Close();
 
-                // Buffer1 only ever receives the bytes actually read, so total equals its count
+                // responseBytes only ever receives the bytes actually read, so total equals its count
                 // and this trim does not fire.
-                if (total < buffer1.Count)
-                    buffer1.RemoveRange(total, buffer1.Count - total);
+                if (total < responseBytes.Count)
+                    responseBytes.RemoveRange(total, responseBytes.Count - total);
                 UnityEngine.Debug.Log("Total byte:" + total);
                 // Проверим заголовок ответа, можно ли его попробовать распаковать?
                 string[] contentencodings = response.Headers.GetValues("Content-encoding");
@@ -74,20 +74,20 @@ public class WebMng
                     foreach (string contentencoding in contentencodings)
                         if (contentencoding.Contains("gzip"))
                             // Сжатый ответ, его нужно распаковать
-                            return WebMng.Decompress(buffer1.ToArray());
+                            return WebMng.Decompress(responseBytes.ToArray());
 
                 response.Close();
 
                 // Несжатый ответ, его можно просто прочитать
-                StreamReader sr = new StreamReader(new MemoryStream(buffer1.ToArray()));
+                StreamReader sr = new StreamReader(new MemoryStream(responseBytes.ToArray()));
                 String texst=sr.ReadToEnd();
                 sr.Close();
                 UnityEngine.Debug.Log("Line lenght:"+texst.Length);
-                string[] str=texst.Split('\n');
-                UnityEngine.Debug.Log("Line last:"+str[str.Length-1]);
+                string[] lines=texst.Split('\n');
+                UnityEngine.Debug.Log("Line last:"+lines[lines.Length-1]);
                 // Text whose last line is not blank is treated as cut off: the throw lands in the
                 // catch and causes a retry.
-                if (str[str.Length - 1].Trim() != string.Empty)
+                if (lines[lines.Length - 1].Trim() != string.Empty)
                     throw new NullReferenceException();
                 return texst;
             }

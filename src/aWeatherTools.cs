@@ -25,8 +25,7 @@ public static class aWeatherTools
         // The "from" attribute must exist. A value like "yyyy-MM-ddTHH:mm:ss" is rewritten to
         // "yyyy/MM/dd HH:mm:ss" before parsing.
         string forecastTime = forecast.Attributes.GetNamedItem("from").Value;
-        DateTime parsedTime = DateTime.Parse(forecastTime.Replace('T', ' ').Replace('-', '/'));
-		return parsedTime;
+        return DateTime.Parse(forecastTime.Replace('T', ' ').Replace('-', '/'));
     }
 
 	/// <summary>
